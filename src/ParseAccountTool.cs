@@ -1,0 +1,9 @@
+using UnityEngine;
+
+using Parse;
+using LitJson;
+
+//Parse帳號相關工具
+public class ParseAccountTool : UnitySingletonG<ParseAccountTool> {
+
+}
