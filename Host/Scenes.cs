@@ -36,7 +36,14 @@ public static class Scenes
                 break;
             case "Scene_Store":
                 Main_Store store = Engine.AddRoot<Main_Store>(new Dictionary<string, int> { ["StoreItems"] = 6 });
-                for (int i = 0; i < store.StoreItems.Length; i++) store.StoreItems[i].index = i;
+                for (int i = 0; i < store.StoreItems.Length; i++)
+                {
+                    store.StoreItems[i].index = i;
+                    // The price sits on its own tag, which a sold-out item hides.
+                    GameObject tag = new GameObject("PriceTag");
+                    tag.transform.SetParent(store.StoreItems[i].transform, false);
+                    store.StoreItems[i].Price.transform.SetParent(tag.transform, false);
+                }
                 break;
             default: return false;
         }

@@ -252,9 +252,9 @@ public class Main_Store : MonoBehaviour {
     /// </summary>
     void LanguageSet()
     {
-        GameData.UserLanguage = "US";
+        string UserLanguage = "US";
 
-        if (GameData.UserLanguage == "CN")
+        if (UserLanguage == "CN")
         {
             Price1.text = "RMB ¥6";
             Price2.text = "RMB ¥6";
@@ -263,7 +263,7 @@ public class Main_Store : MonoBehaviour {
             Price5.text = "RMB ¥12";
             Price6.text = "RMB ¥6";
         }
-        else if (GameData.UserLanguage == "TW")
+        else if (UserLanguage == "TW")
         {
             Price1.text = "NT $30";
             Price2.text = "NT $30";
