@@ -22,6 +22,7 @@ public static class Scenes
                 break;
             case "Scene_Loading": Engine.AddRoot<Main_Loading>(null); Engine.AddRoot<UI_GameStartShow>(null); break;
             case "Scene_Game01": Engine.AddRoot<Main_Game01>(Game); break;
+            case "Scene_Game02": StarGroup(Engine.AddRoot<Main_Game02>(Game).ResultPageObj); break;
             case "Scene_Game03": Engine.AddRoot<Main_Game03>(Game); break;
             case "Scene_Game04": Engine.AddRoot<Main_Game04>(Game); break;
             case "Scene_ChanllengeMenu": Engine.AddRoot<Main_ChallengeMenu>(null); break;
@@ -41,5 +42,13 @@ public static class Scenes
             default: return false;
         }
         return true;
+    }
+
+    /// <summary>The result page's stars sit in a group of their own, which a round without stars hides.</summary>
+    static void StarGroup(UI_ResultPage page)
+    {
+        Transform group = new GameObject("UIStarGroup").transform;
+        group.SetParent(page.transform, false);
+        foreach (GameObject star in page.UIStar) star.transform.SetParent(group, false);
     }
 }
