@@ -2154,78 +2154,78 @@ public class Main_Menu : MonoBehaviour
 			TeachVoice.PlayOneShot(TeachWord);
 			WordDarkBG.transform.localPosition = new Vector2(0,470);
 			iTween.ScaleTo(Word1.transform.gameObject,new Vector3(1.1f,1.1f,1.1f), 1);
-			StartCoroutine("PlayWord");
+			StartCoroutine("PlayWord", Word1);
 			break;
 		case 2:
 			TeachWord = (AudioClip)Resources.Load("Sound/Voice/"+Word2.text);
 			TeachVoice.PlayOneShot(TeachWord);
 			WordDarkBG.transform.localPosition = new Vector2(0,370);
 			iTween.ScaleTo(Word2.transform.gameObject,new Vector3(1.1f,1.1f,1.1f), 1);
-			StartCoroutine("PlayWord");
+			StartCoroutine("PlayWord", Word2);
 			break;
 		case 3:
 			TeachWord = (AudioClip)Resources.Load("Sound/Voice/"+Word3.text);
 			TeachVoice.PlayOneShot(TeachWord);
 			WordDarkBG.transform.localPosition = new Vector2(0,270);
 			iTween.ScaleTo(Word3.transform.gameObject,new Vector3(1.1f,1.1f,1.1f), 1);
-			StartCoroutine("PlayWord");
+			StartCoroutine("PlayWord", Word3);
 			break;
 		case 4:
 			TeachWord = (AudioClip)Resources.Load("Sound/Voice/"+Word4.text);
 			TeachVoice.PlayOneShot(TeachWord);
 			WordDarkBG.transform.localPosition = new Vector2(0,170);
 			iTween.ScaleTo(Word4.transform.gameObject,new Vector3(1.1f,1.1f,1.1f), 1);
-			StartCoroutine("PlayWord");
+			StartCoroutine("PlayWord", Word4);
 			break;
 		case 5:
 			TeachWord = (AudioClip)Resources.Load("Sound/Voice/"+Word5.text);
 			TeachVoice.PlayOneShot(TeachWord);
 			WordDarkBG.transform.localPosition = new Vector2(0,70);
 			iTween.ScaleTo(Word5.transform.gameObject,new Vector3(1.1f,1.1f,1.1f), 1);
-			StartCoroutine("PlayWord");
+			StartCoroutine("PlayWord", Word5);
 			break;
 		case 6:
 			TeachWord = (AudioClip)Resources.Load("Sound/Voice/"+Word6.text);
 			TeachVoice.PlayOneShot(TeachWord);
 			WordDarkBG.transform.localPosition = new Vector2(0,-30);
 			iTween.ScaleTo(Word6.transform.gameObject,new Vector3(1.1f,1.1f,1.1f), 1);
-			StartCoroutine("PlayWord");
+			StartCoroutine("PlayWord", Word6);
 			break;
 		case 7:
 			TeachWord = (AudioClip)Resources.Load("Sound/Voice/"+Word7.text);
 			TeachVoice.PlayOneShot(TeachWord);
 			WordDarkBG.transform.localPosition = new Vector2(0,-130);
 			iTween.ScaleTo(Word7.transform.gameObject,new Vector3(1.1f,1.1f,1.1f), 1);
-			StartCoroutine("PlayWord");
+			StartCoroutine("PlayWord", Word7);
 			break;
 		case 8:
 			TeachWord = (AudioClip)Resources.Load("Sound/Voice/"+Word8.text);
 			TeachVoice.PlayOneShot(TeachWord);
 			WordDarkBG.transform.localPosition = new Vector2(0,-230);
 			iTween.ScaleTo(Word8.transform.gameObject,new Vector3(1.1f,1.1f,1.1f), 1);
-			StartCoroutine("PlayWord");
+			StartCoroutine("PlayWord", Word8);
 			break;
 		case 9:
 			TeachWord = (AudioClip)Resources.Load("Sound/Voice/"+Word9.text);
 			TeachVoice.PlayOneShot(TeachWord);
 			WordDarkBG.transform.localPosition = new Vector2(0,-330);
 			iTween.ScaleTo(Word9.transform.gameObject,new Vector3(1.1f,1.1f,1.1f), 1);
-			StartCoroutine("PlayWord");
+			StartCoroutine("PlayWord", Word9);
 			break;
 		case 10:
 			TeachWord = (AudioClip)Resources.Load("Sound/Voice/"+Word10.text);
 			TeachVoice.PlayOneShot(TeachWord);
 			WordDarkBG.transform.localPosition = new Vector2(0,-430);
 			iTween.ScaleTo(Word10.transform.gameObject,new Vector3(1.1f,1.1f,1.1f), 1);
-			StartCoroutine("PlayWord");
+			StartCoroutine("PlayWord", Word10);
 			break;
 		}
 	}
 
-	private IEnumerator PlayWord ()
+	private IEnumerator PlayWord (Text Word)
 	{
 		yield return new WaitForSeconds (1f);
-		iTween.ScaleTo(Word1.transform.gameObject,new Vector3(1f,1f,1f), 1);
+		iTween.ScaleTo(Word.transform.gameObject,new Vector3(1f,1f,1f), 1);
 		WordDarkBG.transform.localPosition = new Vector2(0,660);
 	}
 
