@@ -15,7 +15,9 @@ public static class Scenes
     {
         switch (scene)
         {
-            case "Scene_Title": Engine.AddRoot<Main_Title>(null); break;
+            case "Scene_Title":
+                Engine.AddRoot<Main_Title>(new Dictionary<string, int> { ["Tool_DynamicTexture.Sprites"] = 3, ["Tool_DynamicTexture.Textures"] = 3 });
+                break;
             case "Empty": Engine.AddRoot<Main_Empty>(null); break;
             case "Scene_Menu":
                 Engine.AddRoot<Main_Menu>(new Dictionary<string, int> { ["stageButtons"] = 24, ["BGSprite"] = 26, ["StarSprite"] = 4 });
