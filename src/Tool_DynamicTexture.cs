@@ -70,9 +70,9 @@ public class Tool_DynamicTexture : MonoBehaviour
             }
             else
             {
-                // Non-looping stops once the index reaches the last Sprites entry, even in
-                // Renderer mode where Textures is the array shown.
-                if (TextureID < Sprites.Length - 1)
+                // Non-looping stops once the index reaches the last entry of the array shown:
+                // Textures in Renderer mode, Sprites otherwise.
+                if (TextureID < (MyRendererType == RendererType.Renderer ? Textures.Length : Sprites.Length) - 1)
                 {
                     TextureSet();
                 }
