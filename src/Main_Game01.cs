@@ -707,8 +707,8 @@ public class Main_Game01 : MonoBehaviour {
     }//LanguageSet end
 
     /// <summary>
-    /// Chapters 0 to 6 load normal map data, 7 loads custom words and 9 loads a mission; any other
-    /// chapter loads no questions.
+    /// Chapters 0 to 6 load normal map data, 7 loads custom words, 8 the recent mistakes and 9 a
+    /// mission; any other chapter loads no questions.
     /// </summary>
     void BGImageSet()
     {
@@ -751,6 +751,9 @@ public class Main_Game01 : MonoBehaviour {
                 Cat.position = new Vector2(228, -388);
 
                 QuestionData.LoadData_CustomWord();
+                break;
+            case 8://最近錯誤
+                QuestionData.LoadData_WrongWord();
                 break;
 
             case 9://任務

@@ -602,8 +602,8 @@ public class Main_Game04 : MonoBehaviour
     /// </summary>
     void BGImageSet()
     {
-        // Chapters 0 to 6 load normal stage words. 7 loads the player's custom words and 9 loads
-        // mission words for the stage.
+        // Chapters 0 to 6 load normal stage words. 7 loads the player's custom words, 8 the recent
+        // mistakes and 9 mission words for the stage.
         switch (GameData.Chapter)
         {
             case 0:
@@ -637,6 +637,9 @@ public class Main_Game04 : MonoBehaviour
             case 7:
                 NewBG.sprite = Resources.Load<Sprite>("LoadImage/MapBG/BG_Mission");
                 QuestionData.LoadData_CustomWord();
+                break;
+            case 8:
+                QuestionData.LoadData_WrongWord();
                 break;
             case 9:
                 NewBG.sprite = Resources.Load<Sprite>("LoadImage/MapBG/BG_Mission");

@@ -411,6 +411,7 @@ public class Main_WrongWord : MonoBehaviour
 		iTween.AudioTo(BG_AudioPlayer.gameObject, 0.0f, 1.0f,0.2f);
 		yield return new WaitForSeconds(0.2f);
 
+		GameData.Chapter = 8;
 		SceneManager.LoadScene("Scene_Loading");
 	}
 
@@ -438,9 +439,7 @@ public class Main_WrongWord : MonoBehaviour
 
 	public void OnToGameBtn(){
 		if (MyProcess == Process.Standby) {
-			// This gate counts built rows, which are capped at 40. ShowSelectMode checks WordCount
-			// instead.
-			if (WordObjs.Count >= 10) {
+			if (WordCount >= 10) {
 				SE_AudioPlayer.PlayOneShot (SE_OK);
 				StartCoroutine (ExitSceneToGame ());
 			} else {
