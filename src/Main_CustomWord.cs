@@ -87,7 +87,7 @@ public class Main_CustomWord : MonoBehaviour {
 			GameData.WordMaxCount = 200;
 			ToStoreBtn.SetActive (false);
 		} else {
-			GameData.WordMaxCount = 40;
+			GameData.WordMaxCount = 40 + 10 * PlayerPrefs.GetInt ("MoneySpace", 0);
 		}
 		CheckHowManyBookBuy ();
 		UserWordData1.LoadData ();

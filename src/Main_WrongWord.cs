@@ -594,6 +594,7 @@ public class Main_WrongWord : MonoBehaviour
 				SE_AudioPlayer.PlayOneShot(Resources.Load<AudioClip>("Sound/SE/spend_coin"));
 				PlayerPrefs.SetInt ("Money", PlayerPrefs.GetInt ("Money") - 3000);
 				PlayerPrefs.SetInt ("MoneySpace", PlayerPrefs.GetInt ("MoneySpace") + 1);
+				GameData.WordMaxCount += 10;
 				PlayerPrefs.Save ();
 				Money.text = "" + PlayerPrefs.GetInt ("Money", 0);
 				if (GameData.UserLanguage == "CN") {
