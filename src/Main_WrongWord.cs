@@ -411,6 +411,7 @@ public class Main_WrongWord : MonoBehaviour
 		iTween.AudioTo(BG_AudioPlayer.gameObject, 0.0f, 1.0f,0.2f);
 		yield return new WaitForSeconds(0.2f);
 
+		GameData.Chapter = 8;
 		SceneManager.LoadScene("Scene_Loading");
 	}
 
@@ -438,9 +439,7 @@ public class Main_WrongWord : MonoBehaviour
 
 	public void OnToGameBtn(){
 		if (MyProcess == Process.Standby) {
-			// This gate counts built rows, which are capped at 40. ShowSelectMode checks WordCount
-			// instead.
-			if (WordObjs.Count >= 10) {
+			if (WordCount >= 10) {
 				SE_AudioPlayer.PlayOneShot (SE_OK);
 				StartCoroutine (ExitSceneToGame ());
 			} else {
@@ -595,6 +594,7 @@ public class Main_WrongWord : MonoBehaviour
 				SE_AudioPlayer.PlayOneShot(Resources.Load<AudioClip>("Sound/SE/spend_coin"));
 				PlayerPrefs.SetInt ("Money", PlayerPrefs.GetInt ("Money") - 3000);
 				PlayerPrefs.SetInt ("MoneySpace", PlayerPrefs.GetInt ("MoneySpace") + 1);
+				GameData.WordMaxCount += 10;
 				PlayerPrefs.Save ();
 				Money.text = "" + PlayerPrefs.GetInt ("Money", 0);
 				if (GameData.UserLanguage == "CN") {
