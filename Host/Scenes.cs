@@ -32,7 +32,7 @@ public static class Scenes
                 Engine.AddRoot<Main_UserProfile>(new Dictionary<string, int> { ["FaceSprite"] = 36, ["RoleIconLockSprite"] = 24 });
                 break;
             case "Scene_Rank":
-                Engine.AddRoot<Main_Rank>(new Dictionary<string, int> { ["FaceSprite"] = 36, ["BarBGSprite"] = 5 });
+                Engine.AddRoot<Main_Rank>(new Dictionary<string, int> { ["FaceSprite"] = 36, ["BarBGSprite"] = 5 }).ScrollBarValue.value = 1;
                 break;
             case "Scene_Store":
                 Main_Store store = Engine.AddRoot<Main_Store>(new Dictionary<string, int> { ["StoreItems"] = 6 });

@@ -56,7 +56,7 @@ namespace Parse
         {
             var changes = dirty.ToDictionary(k => k, k => ParseStore.ToNode(fields[k]));
             dirty.Clear();
-            return Task.Run(() =>
+            return ParseStore.Start(Task.Run(() =>
             {
                 lock (ParseStore.Gate)
                 {
@@ -80,7 +80,7 @@ namespace Parse
                     record["updatedAt"] = now;
                     ParseStore.Save(root);
                 }
-            });
+            }));
         }
     }
 
@@ -119,6 +119,9 @@ namespace Parse
             Directory.CreateDirectory(Path.GetDirectoryName(file));
             File.WriteAllText(file, root.ToJsonString(options));
         }
+
+        /// <summary>A call to the server runs in the background and has answered by the next frame.</summary>
+        internal static T Start<T>(T task) where T : Task { UnityEngine.Engine.Background(task); return task; }
 
         internal static bool IsNumber(Type t)
         {

@@ -34,13 +34,13 @@ namespace Parse
         public ParseQuery<T> ThenByDescending(string key) { return With(q => q.descending.Add(key)); }
         public ParseQuery<T> Limit(int count) { return With(q => q.limit = count); }
 
-        public Task<IEnumerable<T>> FindAsync() { return Task.Run(() => (IEnumerable<T>)Run(null).Take(limit).ToList()); }
-        public Task<int> CountAsync() { return Task.Run(() => Run(null).Count()); }
+        public Task<IEnumerable<T>> FindAsync() { return ParseStore.Start(Task.Run(() => (IEnumerable<T>)Run(null).Take(limit).ToList())); }
+        public Task<int> CountAsync() { return ParseStore.Start(Task.Run(() => Run(null).Count())); }
 
         /// <summary>The object with that id; the task faults if there is none.</summary>
         public Task<T> GetAsync(string objectId)
         {
-            return Task.Run(() => Run(objectId).FirstOrDefault() ?? throw new InvalidOperationException("Object not found: " + className + " " + objectId));
+            return ParseStore.Start(Task.Run(() => Run(objectId).FirstOrDefault() ?? throw new InvalidOperationException("Object not found: " + className + " " + objectId)));
         }
 
         /// <summary>The matching objects of the class, sorted (stable, so ties keep the file's order).</summary>

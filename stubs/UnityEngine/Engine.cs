@@ -69,8 +69,14 @@ namespace UnityEngine
         /// <summary>Attaches a component to the scene's root, as a designer places one in the editor.</summary>
         public static Component Place(Type type) { return AddBlank(Root, type); }
 
+        /// <summary>Work running off the main thread (the Parse stand-in's calls): it is done before the next frame, so runs repeat.</summary>
+        internal static void Background(System.Threading.Tasks.Task task) { background.Add(task); }
+        static readonly List<System.Threading.Tasks.Task> background = new List<System.Threading.Tasks.Task>();
+
         public static void Frame()
         {
+            foreach (var task in background) ((IAsyncResult)task).AsyncWaitHandle.WaitOne();
+            background.Clear();
             Time.Advance();
             List<MonoBehaviour> live = Live();
             foreach (MonoBehaviour m in live)
