@@ -20,10 +20,10 @@ public static class Scenes
             case "Scene_Menu":
                 Engine.AddRoot<Main_Menu>(new Dictionary<string, int> { ["stageButtons"] = 24, ["BGSprite"] = 26, ["StarSprite"] = 4 });
                 break;
-            case "Scene_Loading": Engine.AddRoot<Main_Loading>(null); Engine.AddRoot<UI_GameStartShow>(null); break;
-            case "Scene_Game01": Engine.AddRoot<Main_Game01>(Game); break;
+            case "Scene_Loading": Engine.AddRoot<Main_Loading>(null); break;
+            case "Scene_Game01": Engine.AddRoot<Main_Game01>(Game).GameStartShow.GetComponent<UI_GameStartShow>(); break;
             case "Scene_Game03": Engine.AddRoot<Main_Game03>(Game); break;
-            case "Scene_Game04": Engine.AddRoot<Main_Game04>(Game); break;
+            case "Scene_Game04": Engine.AddRoot<Main_Game04>(Game).GameStartShow.GetComponent<UI_GameStartShow>(); break;
             case "Scene_ChanllengeMenu": Engine.AddRoot<Main_ChallengeMenu>(null); break;
             case "Scene_CustomWord": Engine.AddRoot<Main_CustomWord>(null); break;
             case "Scene_WrongWord": Engine.AddRoot<Main_WrongWord>(null); break;

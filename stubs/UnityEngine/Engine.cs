@@ -310,7 +310,18 @@ namespace UnityEngine
                         int n;
                         if (!lengths.TryGetValue(t.Name + "." + f.Name, out n) && !lengths.TryGetValue(f.Name, out n)) n = 0;
                         Array a = Array.CreateInstance(e, n);
-                        for (int i = 0; i < n; i++) a.SetValue(Blank(owner, e, f.Name, depth), i);
+                        GameObject group = null; // the elements' objects sit together under a group named after the field
+                        for (int i = 0; i < n; i++)
+                        {
+                            object v = Blank(owner, e, f.Name, depth);
+                            Transform at = v is GameObject g ? g.transform : (v as Component)?.transform;
+                            if (at != null && at.parent == owner.transform)
+                            {
+                                if (group == null) { group = new GameObject(f.Name, true); group.transform.SetParent(owner.transform, false); }
+                                at.SetParent(group.transform, false);
+                            }
+                            a.SetValue(v, i);
+                        }
                         f.SetValue(owner, a);
                     }
                     else f.SetValue(owner, Blank(owner, f.FieldType, f.Name, depth));
