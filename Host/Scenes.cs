@@ -27,7 +27,7 @@ public static class Scenes
             case "Scene_ChanllengeMenu": Engine.AddRoot<Main_ChallengeMenu>(null); break;
             case "Scene_CustomWord": Engine.AddRoot<Main_CustomWord>(null); break;
             case "Scene_WrongWord": Engine.AddRoot<Main_WrongWord>(null); break;
-            case "Scene_Mission": Engine.AddRoot<Main_Mission>(null); break;
+            case "Scene_Mission": Engine.AddRoot<Main_Mission>(new Dictionary<string, int> { ["StarSprite"] = 4 }); break;
             case "Scene_UserProfile":
                 Engine.AddRoot<Main_UserProfile>(new Dictionary<string, int> { ["FaceSprite"] = 36, ["RoleIconLockSprite"] = 24 });
                 break;
