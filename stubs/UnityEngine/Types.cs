@@ -215,11 +215,12 @@ namespace UnityEngine
         public static void DeleteAll() { Prefs.Clear(); }
         public static void Save()
         {
+            Dictionary<string, object> all = Prefs;
             using (var stream = File.Create(file))
             using (var json = new Utf8JsonWriter(stream, new JsonWriterOptions { Indented = true, Encoder = System.Text.Encodings.Web.JavaScriptEncoder.UnsafeRelaxedJsonEscaping }))
             {
                 json.WriteStartObject();
-                foreach (var p in Prefs)
+                foreach (var p in all)
                 {
                     if (p.Value is string s) json.WriteString(p.Key, s);
                     else if (p.Value is int i) json.WriteNumber(p.Key, i);
