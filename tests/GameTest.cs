@@ -22,6 +22,7 @@ public abstract class GameTest : IDisposable
         foreach (Type t in new[] { typeof(WrongWordData), typeof(CustomWordData), typeof(UserWordData1), typeof(UserWordData2), typeof(UserWordData3), typeof(UserWordData4) })
             foreach (var f in t.GetFields().Where(f => f.IsStatic && f.FieldType.Name.StartsWith("_")))
                 f.SetValue(null, Activator.CreateInstance(f.FieldType));
+        GameData.UserLanguage = "TW";
         GameData.Chapter = 1; GameData.Stage = 1; GameData.GameMode = 1; GameData.MapPostion = 1;
         GameData.ifPassStage = GameData.PassStageOverPage = GameData.ifBackFromMapGame = false;
         GameData.ifWordSceneToStore = GameData.ChanllengeToRank = GameData.InitialLoad = false;
@@ -39,8 +40,9 @@ public abstract class GameTest : IDisposable
     /// <summary>Starts the game at a scene (the title by default) and runs commands.</summary>
     protected void Start(string scene = "Scene_Title", params string[] commands)
     {
-        Game = new Session(scene);
+        PlayerPrefs.Reload();
         if (scene != "Scene_Title") GameData.DataInitialLoad();
+        Game = new Session(scene);
         Run(commands);
     }
 
