@@ -36,6 +36,10 @@ public class Session
                 string[] parts = rest.Split(' ', 2);
                 GameObject.Find(parts[0]).GetComponent<InputField>().text = parts.Length > 1 ? parts[1] : "";
                 break;
+            case "scroll":
+                string[] bar = rest.Split(' ');
+                GameObject.Find(bar[0]).GetComponent<Scrollbar>().value = float.Parse(bar[1], CultureInfo.InvariantCulture);
+                break;
             case "key": Input.keysDown.Add((KeyCode)Enum.Parse(typeof(KeyCode), rest)); break;
             case "swipe":
                 float from = rest == "left" ? 600 : 100, to = rest == "left" ? 100 : 600;

@@ -31,7 +31,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (GameObject g in objects.ToArray()) if (!g.destroyed && g.transform.parent == null) Destroy(g, 0);
-            objects.Clear(); invokes.Clear(); routines.Clear(); doomed.Clear(); roots.Clear(); Labels.Clear();
+            objects.Clear(); invokes.Clear(); background.Clear(); routines.Clear(); doomed.Clear(); roots.Clear(); Labels.Clear();
             pending = null; SceneName = null;
             Time.Reset();
             Input.Clear();
