@@ -382,7 +382,7 @@ namespace UnityEngine
 
         static GameObject CopyTree(GameObject source, Dictionary<object, object> map)
         {
-            GameObject g = new GameObject(source.name, source.blank) { active = source.active, tag = source.tag };
+            GameObject g = new GameObject(source.name, source.blank) { active = source.active };
             map[source] = g;
             Transform from = source.transform, to = g.transform;
             to.localPosition = from.localPosition; to.localScale = from.localScale; to.localRotation = from.localRotation;

@@ -49,7 +49,6 @@ namespace UnityEngine
         internal readonly List<Component> components = new List<Component>();
         internal bool active = true, keep, blank;
         public Transform transform { get; private set; }
-        public string tag = "Untagged";
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name)
@@ -91,13 +90,6 @@ namespace UnityEngine
             if (blank && !type.IsAbstract && typeof(Component).IsAssignableFrom(type)) return Engine.AddBlank(this, type);
             return null;
         }
-        public T GetComponentInChildren<T>() where T : class
-        {
-            T found = GetComponent<T>();
-            for (int i = 0; found == null && i < transform.childCount; i++)
-                found = transform.GetChild(i).gameObject.GetComponentInChildren<T>();
-            return found;
-        }
         public T[] GetComponents<T>() where T : class
         {
             List<T> list = new List<T>();
@@ -118,10 +110,8 @@ namespace UnityEngine
         internal GameObject go;
         public GameObject gameObject { get { return go; } internal set { go = value; name = value.name; } }
         public Transform transform { get { return go.transform; } }
-        public string tag { get { return go.tag; } set { go.tag = value; } }
         public T GetComponent<T>() where T : class { return go.GetComponent<T>(); }
         public Component GetComponent(Type type) { return go.GetComponent(type); }
-        public T GetComponentInChildren<T>() where T : class { return go.GetComponentInChildren<T>(); }
         public T[] GetComponents<T>() where T : class { return go.GetComponents<T>(); }
         public void SendMessage(string method, object value = null) { Engine.Send(go, method, value); }
     }
@@ -139,7 +129,6 @@ namespace UnityEngine
                 if (go != null && go.activeInHierarchy) Engine.Call(this, value ? "OnEnable" : "OnDisable");
             }
         }
-        public bool isActiveAndEnabled { get { return on && go.activeInHierarchy; } }
     }
 
     public class Coroutine
@@ -168,14 +157,12 @@ namespace UnityEngine
         }
         public void StopCoroutine(string method) { foreach (Coroutine c in routines) if (c.method == method) c.done = true; }
         public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in routines) if (c.routine == routine) c.done = true; }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
         public void StopAllCoroutines() { foreach (Coroutine c in routines) c.done = true; }
 
         public void Invoke(string method, float time) { Engine.AddInvoke(this, method, time, -1); }
         public void InvokeRepeating(string method, float time, float rate) { Engine.AddInvoke(this, method, time, rate); }
         public void CancelInvoke() { Engine.invokes.RemoveAll(i => i.owner == this); }
         public void CancelInvoke(string method) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == method); }
-        public bool IsInvoking(string method) { return Engine.invokes.Exists(i => i.owner == this && i.method == method); }
 
         public static void print(object message) { Debug.Log(message); }
     }
@@ -223,13 +210,10 @@ namespace UnityEngine
         }
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-        public void Translate(Vector3 v) { localPosition += v; }
-        public void Rotate(Vector3 euler) { localEulerAngles += euler; }
     }
 
     public class RectTransform : Transform
     {
         public Vector2 sizeDelta = new Vector2(100, 100);
-        public Vector2 anchoredPosition { get { return localPosition; } set { localPosition = new Vector3(value.x, value.y, localPosition.z); } }
     }
 }

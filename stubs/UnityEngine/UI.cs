@@ -21,7 +21,7 @@ namespace UnityEngine
     }
     public class Camera : Behaviour
     {
-        public Color backgroundColor = Color.black;
+        public Color backgroundColor = new Color(0, 0, 0);
         public float orthographicSize = 5;
     }
     public class Animator : Behaviour
@@ -37,7 +37,6 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1, pitch = 1, time;
-        public bool loop, mute;
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = clip != null; if (clip != null) Console.WriteLine("sound: " + clip.name); }
         public void Stop() { isPlaying = false; }
