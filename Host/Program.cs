@@ -77,6 +77,7 @@ public class Session
         List<Component> found = Engine.FindAll(FindType(typeAndIndex[0]));
         if (found.Count < n) throw new InvalidOperationException("no active " + call[0].Substring(0, dot));
         Component c = found[n - 1];
+        if (Scenes.Shut(c, method, call.Length > 1 ? call[1] : null)) throw new InvalidOperationException(call[0] + ": its button is hidden or switched off");
         int args = call.Length > 1 ? 1 : 0;
         MethodInfo m = c.GetType().GetMethods().First(x => x.Name == method && x.GetParameters().Length == args);
         object[] values = args == 0 ? null : new[] { Convert(call[1], m.GetParameters()[0].ParameterType) };
@@ -109,7 +110,7 @@ public static class Program
             if (line.Length == 0 || line.StartsWith("#")) continue;
             Console.WriteLine("> " + line);
             try { session.Run(line); }
-            catch (Exception e) { Console.WriteLine("error: " + e.GetType().Name + ": " + e.Message + (Environment.GetEnvironmentVariable("GAME_TRACE") == null ? "" : "\n" + e.StackTrace)); }
+            catch (Exception e) { Engine.Report(e); }
         }
         if (!session.Ended) Engine.DoQuit();
     }

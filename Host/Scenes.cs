@@ -1,7 +1,9 @@
 // The host's scene table: for each scene the scripts at its root and the few inspector values the code needs.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 
 public static class Scenes
 {
@@ -20,7 +22,9 @@ public static class Scenes
                 break;
             case "Empty": Engine.AddRoot<Main_Empty>(null); break;
             case "Scene_Menu":
-                Engine.AddRoot<Main_Menu>(new Dictionary<string, int> { ["stageButtons"] = 24, ["BGSprite"] = 26, ["StarSprite"] = 4 });
+                Main_Menu menu = Engine.AddRoot<Main_Menu>(new Dictionary<string, int> { ["stageButtons"] = 24, ["BGSprite"] = 26, ["StarSprite"] = 4 });
+                foreach (GameObject house in Houses(menu)) if (house != null) house.GetComponent<Button>().interactable = false;
+                foreach (GameObject shut in new[] { menu.startMenu, menu.StarView, menu.MenuStar1, menu.MenuStar2, menu.MenuStar3, menu.Gift }) shut.SetActive(false);
                 break;
             case "Scene_Loading": Engine.AddRoot<Main_Loading>(null); break;
             case "Scene_Game01": Engine.AddRoot<Main_Game01>(Game).GameStartShow.GetComponent<UI_GameStartShow>(); break;
@@ -28,7 +32,13 @@ public static class Scenes
             case "Scene_Game03": Engine.AddRoot<Main_Game03>(Game); break;
             case "Scene_Game04": Engine.AddRoot<Main_Game04>(Game).GameStartShow.GetComponent<UI_GameStartShow>(); break;
             case "Scene_ChanllengeMenu": Engine.AddRoot<Main_ChallengeMenu>(null); break;
-            case "Scene_CustomWord": Engine.AddRoot<Main_CustomWord>(null); break;
+            case "Scene_CustomWord":
+                Main_CustomWord words = Engine.AddRoot<Main_CustomWord>(null);
+                foreach (GameObject book in new[] { words.UserBook1Btn, words.UserBook2Btn, words.UserBook3Btn, words.UserBook4Btn }) book.GetComponent<Button>().interactable = false;
+                foreach (Button move in new[] { words.MoveToBookBtn1, words.MoveToBookBtn2, words.MoveToBookBtn3, words.MoveToBookBtn4 }) move.interactable = false;
+                foreach (Button page in new[] { words.Page2Btn, words.Page3Btn, words.Page4Btn, words.Page5Btn }) page.transform.SetParent(words.PageBtnObj.transform, false);
+                words.PageBtnObj.SetActive(false);
+                break;
             case "Scene_WrongWord": Engine.AddRoot<Main_WrongWord>(null); break;
             case "Scene_Mission": Engine.AddRoot<Main_Mission>(new Dictionary<string, int> { ["StarSprite"] = 4 }); break;
             case "Scene_UserProfile":
@@ -46,10 +56,54 @@ public static class Scenes
                     GameObject tag = new GameObject("PriceTag");
                     tag.transform.SetParent(store.StoreItems[i].transform, false);
                     store.StoreItems[i].Price.transform.SetParent(tag.transform, false);
+                    // Price1..6 are the items' own prices.
+                    FieldInfo price = typeof(Main_Store).GetField("Price" + (i + 1));
+                    UnityEngine.Object.Destroy(((Text)price.GetValue(store)).gameObject);
+                    price.SetValue(store, store.StoreItems[i].Price);
                 }
                 break;
             default: return false;
         }
+        // A message box's text and medal sit in the box, and close with it.
+        foreach (MessageBox box in Engine.FindAll<MessageBox>())
+        {
+            box.message.transform.SetParent(box.Box.transform, false);
+            box.Medle.transform.SetParent(box.Box.transform, false);
+        }
         return true;
+    }
+
+    /// <summary>The houses by chapter (chapter 1 is always open).</summary>
+    static GameObject[] Houses(Main_Menu menu)
+    {
+        return new[] { menu.HouseDixson, null, menu.HouseGept2, menu.HouseGept3, menu.HouseGept4, menu.HouseToeic, menu.HouseToefl };
+    }
+
+    /// <summary>True while the button whose On Click calls this method is hidden or switched off, so no player can tap it.</summary>
+    public static bool Shut(Component c, string method, string arg)
+    {
+        int n;
+        int.TryParse(arg, out n);
+        UnityEngine.Object button = null;
+        if (c is Main_Title title && method == "NameInputOK") button = title.btn_OK;
+        if (c is Main_UserProfile profile && method == "SureChangeName") button = profile.btn_OK;
+        if (c is UI_StageBtn stage && method == "OnBtn") button = stage.SButton;
+        if (c is Main_Menu menu)
+        {
+            if (method == "ShowStage" && GameData.Chapter < Houses(menu).Length) button = Houses(menu)[GameData.Chapter];
+            if (method == "tapStartGame") button = menu.startMenu;
+            if (method == "TapPageBtnR") button = menu.PageBtnR;
+            if (method == "TapPageBtnL") button = menu.PageBtnL;
+            if (method == "TapDownButton" && n == 6) return true; // no down button: the start menu starts a game
+        }
+        if (c is Main_CustomWord words)
+        {
+            if (method == "OpenBook" && n >= 3 && n <= 6) button = new[] { words.UserBook1Btn, words.UserBook2Btn, words.UserBook3Btn, words.UserBook4Btn }[n - 3];
+            if (method == "MoveToUserBook" && n >= 1 && n <= 4) button = new[] { words.MoveToBookBtn1, words.MoveToBookBtn2, words.MoveToBookBtn3, words.MoveToBookBtn4 }[n - 1];
+            if (method == "TabPageButton" && n >= 2 && n <= 5) button = new[] { words.Page2Btn, words.Page3Btn, words.Page4Btn, words.Page5Btn }[n - 2];
+        }
+        if (button == null) return false;
+        GameObject g = button as GameObject ?? ((Component)button).gameObject;
+        return !g.activeInHierarchy || !g.GetComponent<Button>().interactable;
     }
 }

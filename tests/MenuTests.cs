@@ -139,6 +139,22 @@ public class MenuTests : GameTest
     }
 
     [Fact]
+    public void PaidChapterStartsOnlyOnceBought()
+    {
+        Menu();
+        Go(3);
+        Assert.Throws<InvalidOperationException>(() => Run("tap Main_Menu.ShowStage"));
+        Assert.Throws<InvalidOperationException>(() => Run("tap Main_Menu.tapStartGame"));
+        Run("wait 3");
+        Assert.Equal("Scene_Menu", Scene);
+        Assert.Empty(M.StageBtns);
+        Menu(("buyGEPT3", 1));
+        Go(3);
+        Run("tap Main_Menu.ShowStage", "wait 1", "tap UI_StageBtn#1.OnBtn", "wait 1", "tap Main_Menu.tapStartGame", "wait 5");
+        Assert.Equal(("Scene_Game01", 3), (Scene, GameData.Chapter));
+    }
+
+    [Fact]
     public void TeachViewListsAndPlaysTheStagesWords()
     {
         Menu(("Chapter1Mode1LastStage", 3));
@@ -194,7 +210,6 @@ public class MenuTests : GameTest
     [InlineData(3, "Scene_WrongWord")]
     [InlineData(4, "Scene_Rank")]
     [InlineData(5, "Scene_Store")]
-    [InlineData(6, "Scene_Loading")]
     [InlineData(7, "Scene_Mission")]
     [InlineData(8, "Scene_ChanllengeMenu")]
     public void DownButtonsOpenTheirScreens(int button, string scene)

@@ -66,7 +66,7 @@ public class WordBookTests : GameTest
     [Fact]
     public void LibraryShowsCountsPagesNewestFirstAndClosesAnEmptyBook()
     {
-        Prefs(("buySPACE", 1));
+        Prefs(("buySPACE", 1), ("HowManyBookBuy", 1));
         Book("CustomWordData.txt", W(45)); Book("WrongWords.txt", W(3));
         Start("Scene_CustomWord", "wait 1");
         Assert.Equal(new[] { "45/200", "3/200", "0/200" }, new[] { Lib.bookWordNumA.text, Lib.bookWordNumB.text, Lib.bookWordNumC.text });
@@ -128,6 +128,7 @@ public class WordBookTests : GameTest
     [Fact]
     public void QuizOnABookNeedsTenWordsThenAsksItsWordsAndReturns()
     {
+        Prefs(("HowManyBookBuy", 1));
         Book("CustomWordData.txt", W(12)); Book("UserWordData1.txt", W(9));
         Start("Scene_CustomWord", "wait 1", "tap Main_CustomWord.OpenBook 3", "tap Main_CustomWord.ShowSelectMode");
         Assert.Contains("開始測驗需10個以上單字", Shown);

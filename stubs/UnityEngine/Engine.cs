@@ -145,7 +145,13 @@ namespace UnityEngine
             MethodInfo m = Find(c.GetType(), method, 0);
             if (m == null) return null;
             try { return m.Invoke(c, null); }
-            catch (TargetInvocationException e) { throw Unwrap(e); }
+            catch (TargetInvocationException e) { Report(e.InnerException); return null; }
+        }
+
+        /// <summary>Prints a script's error, as Unity logs one and goes on with the frame.</summary>
+        public static void Report(Exception e)
+        {
+            Console.WriteLine("error: " + e.GetType().Name + ": " + e.Message + (Environment.GetEnvironmentVariable("GAME_TRACE") == null ? "" : "\n" + e.StackTrace));
         }
 
         static Exception Unwrap(TargetInvocationException e)
@@ -261,7 +267,7 @@ namespace UnityEngine
                 IEnumerator top = c.stack.Peek();
                 bool more;
                 try { more = top.MoveNext(); }
-                catch { c.done = true; throw; }
+                catch (Exception e) { c.done = true; Report(e); return; }
                 if (c.done) return;
                 if (!more)
                 {

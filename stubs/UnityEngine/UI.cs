@@ -32,15 +32,15 @@ namespace UnityEngine
         public void Play(string name) { state = name; }
         public void StopPlayback() { }
     }
-    /// <summary>Playing a sound prints "sound: &lt;clip name&gt;".</summary>
+    /// <summary>Playing a sound prints "sound: &lt;clip name&gt;" when the volume is above 0.</summary>
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
         public float volume = 1, pitch = 1, time;
         public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = clip != null; if (clip != null) Console.WriteLine("sound: " + clip.name); }
+        public void Play() { isPlaying = clip != null; if (clip != null && volume > 0) Console.WriteLine("sound: " + clip.name); }
         public void Stop() { isPlaying = false; }
-        public void PlayOneShot(AudioClip sound) { if (sound != null) Console.WriteLine("sound: " + sound.name); }
+        public void PlayOneShot(AudioClip sound) { if (sound != null && volume > 0) Console.WriteLine("sound: " + sound.name); }
         public void PlayOneShot(AudioClip sound, float volumeScale) { PlayOneShot(sound); }
     }
 }
