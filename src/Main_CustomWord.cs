@@ -403,9 +403,8 @@ public class Main_CustomWord : MonoBehaviour {
 			SetCurBookWordNumber ();
 			LoadWordContent ();
 			HideOrShowWordObj ();
-			// Page buttons exist only with the 200-word capacity. With 40 words, one page always
-			// fits.
-			if (GameData.WordMaxCount == 200) {
+			// Page buttons show whenever the capacity is above 40, as bought slots can pass one page.
+			if (GameData.WordMaxCount > 40) {
 				PageBtnObj.SetActive (true);
 				CheckIfPageBtnActive ();
 			}

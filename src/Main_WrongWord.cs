@@ -99,9 +99,9 @@ public class Main_WrongWord : MonoBehaviour
 
 		//是否給予服務物件
 		if (PlayerPrefs.GetInt ("buySPACE", 0) == 0) {
-			// Without the "buySPACE" flag the page buttons stay hidden, so only page 1 can be
-			// reached and the add-space button is shown instead.
-			PageBtnObj.SetActive (false);
+			// Without the "buySPACE" flag the add-space button is shown, and the page buttons only
+			// while the capacity is above 40, so bought slots past word 40 can be reached.
+			PageBtnObj.SetActive (GameData.WordMaxCount > 40);
 			BtnAdd.SetActive (true);
 		}
 

@@ -200,19 +200,27 @@ public class WordBookTests : GameTest
     }
 
     [Fact]
-    public void BuyingTenSlotsRaisesTheShownCapacityTwiceAtMost()
+    public void BuyingTenSlotsRaisesTheCapacityTwiceAtMostAndPagesReachTheWordsPast40()
     {
         Prefs(("Money", 8000));
         Book("WrongWords.txt", W(40));
-        OpenMistakes("tap Main_WrongWord.TapAddSpace", "tap Main_WrongWord.TapYES", "wait 1.5");
-        Assert.Equal("40/50", Find<Main_WrongWord>().WordCountText.text);
+        OpenMistakes("tap Main_WrongWord.TapAddSpace", "tap Main_WrongWord.TapYES");
+        Book("WrongWords.txt", W(45));
+        Run("wait 1.5");
+        Assert.Equal("45/50", Find<Main_WrongWord>().WordCountText.text);
         Assert.Equal(5000, SavedInt("Money"));
+        Assert.True(Find<Main_WrongWord>().PageBtnObj.activeSelf && Find<Main_WrongWord>().Page2Btn.interactable);
+        Run("tap Main_WrongWord.TabPage2");
+        Assert.Equal(Newest(5), WrongRows());
         Run("tap Main_WrongWord.TapAddSpace", "tap Main_WrongWord.TapYES", "wait 1.5", "tap Main_WrongWord.TapAddSpace");
-        Assert.Equal("40/60", Find<Main_WrongWord>().WordCountText.text);
+        Assert.Equal("45/60", Find<Main_WrongWord>().WordCountText.text);
         Assert.Contains("更多空間請至遊戲商店購買", Shown);
         Assert.Equal(2, SavedInt("MoneySpace"));
-        Run("wait 1", "tap Main_WrongWord.OnBackBtn", "wait 1", "tap Main_Menu.TapDownButton 2", "wait 1");
-        Assert.Equal("40/60", Lib.bookWordNumB.text);
+        Run("wait 1", "tap Main_WrongWord.OnBackBtn", "wait 1", "tap Main_Menu.TapDownButton 2", "wait 1", "tap Main_CustomWord.OpenBook 2");
+        Assert.Equal("45/60", Lib.bookWordNumB.text);
+        Assert.True(Lib.PageBtnObj.activeSelf && Lib.Page2Btn.interactable);
+        Run("tap Main_CustomWord.TabPageButton 2");
+        Assert.Equal(Newest(5), Rows());
     }
 
     [Theory]
