@@ -51,7 +51,14 @@ public static class GameData
 		UserLanguage = PlayerPrefs.GetString("Language", "TW");
 		UserFaceNum = PlayerPrefs.GetInt("RoleId", 0);
 		LearnModeAutoPlay = PlayerPrefs.GetInt("AutoLearnPlayOff", 0) == 0;
-		WordMaxCount = PlayerPrefs.GetInt("buySPACE", 0) == 1 ? 200 : 40 + 10 * PlayerPrefs.GetInt("MoneySpace", 0);
+		if (PlayerPrefs.GetInt("buySPACE", 0) == 1)
+		{
+			WordMaxCount = 200;
+		}
+		else
+		{
+			WordMaxCount = 40 + 10 * PlayerPrefs.GetInt("MoneySpace", 0);
+		}
 
 		WrongWordData.LoadData();
 		CustomWordData.LoadData();

@@ -81,7 +81,14 @@ public class Main_Game02 : MonoBehaviour {
         BGImageSet();
         AudioPlayerSet();
         MusicSet();
-        WordReviewTitle.text = GameData.UserLanguage == "CN" ? "本次单字一览" : "本次單字一覽";
+        if (GameData.UserLanguage == "CN")
+        {
+            WordReviewTitle.text = "本次单字一览";
+        }
+        else
+        {
+            WordReviewTitle.text = "本次單字一覽";
+        }
 
         // AnsResultData is static and keeps values from the last round.
         AnsResultData.ResetData();
@@ -298,9 +305,32 @@ public class Main_Game02 : MonoBehaviour {
     void AudioPlayerSet()
     {
         // A missing key counts as on, because the default value is 1.
-        BG_AudioPlayer.volume = PlayerPrefs.GetInt("setting_BG", 1) == 0 ? 0 : 0.6f;//背景音樂設置
-        SE_AudioPlayer.volume = PlayerPrefs.GetInt("setting_SE", 1) == 0 ? 0 : 1f;//音效設置
-        Voice_AudioPlayer.volume = PlayerPrefs.GetInt("setting_OS", 1) == 0 ? 0 : 1f;//語音設置
+        if (PlayerPrefs.GetInt("setting_BG", 1) == 0)//如果背景音樂沒開
+        {
+            BG_AudioPlayer.volume = 0;
+        }
+        else
+        {
+            BG_AudioPlayer.volume = 0.6f;
+        }//背景音樂設置
+
+        if (PlayerPrefs.GetInt("setting_SE", 1) == 0)//如果音效沒開
+        {
+            SE_AudioPlayer.volume = 0;
+        }
+        else
+        {
+            SE_AudioPlayer.volume = 1f;
+        }//音效設置
+
+        if (PlayerPrefs.GetInt("setting_OS", 1) == 0)//如果語音沒開
+        {
+            Voice_AudioPlayer.volume = 0;
+        }
+        else
+        {
+            Voice_AudioPlayer.volume = 1f;
+        }//語音設置
     }//AudioPlayerSet end
 
     /// <summary>

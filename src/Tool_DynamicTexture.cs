@@ -72,7 +72,16 @@ public class Tool_DynamicTexture : MonoBehaviour
             {
                 // Non-looping stops once the index reaches the last entry of the array shown:
                 // Textures in Renderer mode, Sprites otherwise.
-                if (TextureID < (MyRendererType == RendererType.Renderer ? Textures.Length : Sprites.Length) - 1)
+                int LastID;
+                if (MyRendererType == RendererType.Renderer)
+                {
+                    LastID = Textures.Length - 1;
+                }
+                else
+                {
+                    LastID = Sprites.Length - 1;
+                }
+                if (TextureID < LastID)
                 {
                     TextureSet();
                 }
