@@ -17,24 +17,39 @@ public static class CountAllScore
 	public static void CountAllMode1()
 	{
 		int[] s = CountChapters("Star_Ch");
-		AllStarChap0_M1 = s[0]; AllStarChap1_M1 = s[1]; AllStarChap2_M1 = s[2]; AllStarChap3_M1 = s[3];
-		AllStarChap4_M1 = s[4]; AllStarChap5_M1 = s[5]; AllStarChap6_M1 = s[6];
+		AllStarChap0_M1 = s[0];
+		AllStarChap1_M1 = s[1];
+		AllStarChap2_M1 = s[2];
+		AllStarChap3_M1 = s[3];
+		AllStarChap4_M1 = s[4];
+		AllStarChap5_M1 = s[5];
+		AllStarChap6_M1 = s[6];
 		UpdateChangeScore();
 	}
 
 	public static void CountAllMode2()
 	{
 		int[] s = CountChapters("Star_Mode2Ch");
-		AllStarChap0_M2 = s[0]; AllStarChap1_M2 = s[1]; AllStarChap2_M2 = s[2]; AllStarChap3_M2 = s[3];
-		AllStarChap4_M2 = s[4]; AllStarChap5_M2 = s[5]; AllStarChap6_M2 = s[6];
+		AllStarChap0_M2 = s[0];
+		AllStarChap1_M2 = s[1];
+		AllStarChap2_M2 = s[2];
+		AllStarChap3_M2 = s[3];
+		AllStarChap4_M2 = s[4];
+		AllStarChap5_M2 = s[5];
+		AllStarChap6_M2 = s[6];
 		UpdateChangeScore();
 	}
 
 	public static void CountAllMode3()
 	{
 		int[] s = CountChapters("Star_Mode4Ch");
-		AllStarChap0_M3 = s[0]; AllStarChap1_M3 = s[1]; AllStarChap2_M3 = s[2]; AllStarChap3_M3 = s[3];
-		AllStarChap4_M3 = s[4]; AllStarChap5_M3 = s[5]; AllStarChap6_M3 = s[6];
+		AllStarChap0_M3 = s[0];
+		AllStarChap1_M3 = s[1];
+		AllStarChap2_M3 = s[2];
+		AllStarChap3_M3 = s[3];
+		AllStarChap4_M3 = s[4];
+		AllStarChap5_M3 = s[5];
+		AllStarChap6_M3 = s[6];
 		UpdateChangeScore();
 	}
 
@@ -42,7 +57,9 @@ public static class CountAllScore
 	{
 		AllGetStarMission = 0;
 		for (int i = 1; i <= 100; i++)
+		{
 			AllGetStarMission += PlayerPrefs.GetInt("Star_Mission" + i, 0);
+		}
 	}
 
 	/// <summary>
@@ -60,8 +77,12 @@ public static class CountAllScore
 	{
 		int[] stars = new int[7];
 		for (int c = 0; c <= 6; c++)
+		{
 			for (int s = 1; s <= 100; s++)
+			{
 				stars[c] += PlayerPrefs.GetInt(key + c + "_St" + s, 0);
+			}
+		}
 		return stars;
 	}
 }
