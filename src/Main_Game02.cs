@@ -126,14 +126,20 @@ public class Main_Game02 : MonoBehaviour {
         yield return new WaitForSeconds(0.2f);
         GameStartShow.SetActive(true);
         yield return new WaitForSeconds(0.6f);
+        Count3.SetActive(true);
+        yield return new WaitForSeconds(0.2f);
+        SE_AudioPlayer.PlayOneShot(SE_Countdown);
+        yield return new WaitForSeconds(0.6f);
 
-        foreach (GameObject Count in new GameObject[] { Count3, Count2, Count1 })
-        {
-            Count.SetActive(true);
-            yield return new WaitForSeconds(0.2f);
-            SE_AudioPlayer.PlayOneShot(SE_Countdown);
-            yield return new WaitForSeconds(0.6f);
-        }
+        Count2.SetActive(true);
+        yield return new WaitForSeconds(0.2f);
+        SE_AudioPlayer.PlayOneShot(SE_Countdown);
+        yield return new WaitForSeconds(0.6f);
+
+        Count1.SetActive(true);
+        yield return new WaitForSeconds(0.2f);
+        SE_AudioPlayer.PlayOneShot(SE_Countdown);
+        yield return new WaitForSeconds(0.6f);
 
         BG_AudioPlayer.Play();
         BlackBoardIN();
@@ -340,8 +346,32 @@ public class Main_Game02 : MonoBehaviour {
     {
         switch (GameData.Chapter)
         {
-            case 0: case 1: case 2: case 3: case 4: case 5: case 6:
-                NewBG.sprite = Resources.Load<Sprite>("LoadImage/MapBG/MBG" + GameData.Chapter);
+            case 0:
+                NewBG.sprite = Resources.Load<Sprite>("LoadImage/MapBG/MBG0");
+                QuestionData.LoadData(GameData.Chapter, GameData.Stage);
+                break;
+            case 1:
+                NewBG.sprite = Resources.Load<Sprite>("LoadImage/MapBG/MBG1");
+                QuestionData.LoadData(GameData.Chapter, GameData.Stage);
+                break;
+            case 2:
+                NewBG.sprite = Resources.Load<Sprite>("LoadImage/MapBG/MBG2");
+                QuestionData.LoadData(GameData.Chapter, GameData.Stage);
+                break;
+            case 3:
+                NewBG.sprite = Resources.Load<Sprite>("LoadImage/MapBG/MBG3");
+                QuestionData.LoadData(GameData.Chapter, GameData.Stage);
+                break;
+            case 4:
+                NewBG.sprite = Resources.Load<Sprite>("LoadImage/MapBG/MBG4");
+                QuestionData.LoadData(GameData.Chapter, GameData.Stage);
+                break;
+            case 5:
+                NewBG.sprite = Resources.Load<Sprite>("LoadImage/MapBG/MBG5");
+                QuestionData.LoadData(GameData.Chapter, GameData.Stage);
+                break;
+            case 6:
+                NewBG.sprite = Resources.Load<Sprite>("LoadImage/MapBG/MBG6");
                 QuestionData.LoadData(GameData.Chapter, GameData.Stage);
                 break;
             case 7://自訂單字
