@@ -1,10 +1,13 @@
 using UnityEngine;
 
 /// <summary>
-/// 星星統計：stars per chapter and mode (M1 meaning, M2 spelling, M3 listening) and the totals.
+/// 星星統計
 /// </summary>
 public static class CountAllScore
 {
+	/// <summary>
+	/// Stars per chapter and mode (M1 meaning, M2 spelling, M3 listening) and the totals.
+	/// </summary>
 	public static int AllStarChap0_M1, AllStarChap1_M1, AllStarChap2_M1, AllStarChap3_M1, AllStarChap4_M1, AllStarChap5_M1, AllStarChap6_M1;
 	public static int AllStarChap0_M2, AllStarChap1_M2, AllStarChap2_M2, AllStarChap3_M2, AllStarChap4_M2, AllStarChap5_M2, AllStarChap6_M2;
 	public static int AllStarChap0_M3, AllStarChap1_M3, AllStarChap2_M3, AllStarChap3_M3, AllStarChap4_M3, AllStarChap5_M3, AllStarChap6_M3;
@@ -62,8 +65,9 @@ public static class CountAllScore
 		}
 	}
 
+	//重新加總
 	/// <summary>
-	/// 重新加總：the mode totals follow the chapter fields.
+	/// The mode totals follow the chapter fields.
 	/// </summary>
 	public static void UpdateChangeScore()
 	{

@@ -1,10 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// 遊戲共用資料：the player's choices and settings shared between scenes.
+/// 遊戲共用資料
 /// </summary>
 public static class GameData
 {
+	// The player's choices and settings shared between scenes.
+
 	/// <summary>GameMode values that UI_StageBtn switches on.</summary>
 	public static class Mode
 	{
@@ -43,8 +45,9 @@ public static class GameData
 	public static bool ChanllengeToRank;
 	public static bool InitialLoad;
 
+	//讀取存檔
 	/// <summary>
-	/// 讀取存檔：settings, the word books and the star counts.
+	/// Settings, the word books and the star counts.
 	/// </summary>
 	public static void DataInitialLoad()
 	{

@@ -2,10 +2,12 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// 時間紀錄：the day on which the daily word was last drawn.
+/// 時間紀錄
 /// </summary>
 public static class TimeData
 {
+	// The day on which the daily word was last drawn.
+
 	/// <summary>
 	/// True once a new day has begun since the last draw; the day is then kept as drawn.
 	/// </summary>

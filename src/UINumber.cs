@@ -3,7 +3,7 @@ using UnityEngine.UI;
 using System.Collections;
 
 /// <summary>
-/// 數字顯示：shows a number (or a short text such as "+100") on the Text of its object.
+/// 數字顯示
 /// </summary>
 public class UINumber : MonoBehaviour
 {
@@ -27,8 +27,9 @@ public class UINumber : MonoBehaviour
 		NumberTo(time, target);
 	}
 
+	//跳數字
 	/// <summary>
-	/// 跳數字：counts from the shown number up to the target over the time.
+	/// Counts from the shown number up to the target over the time.
 	/// </summary>
 	public void NumberTo(float time, int target)
 	{
@@ -49,6 +50,9 @@ public class UINumber : MonoBehaviour
 		Show("" + target);
 	}
 
+	/// <summary>
+	/// Shows a number (or a short text such as "+100") on the Text of its object.
+	/// </summary>
 	void Show(string number)
 	{
 		GetComponent<Text>().text = number;
