@@ -81,7 +81,14 @@ public class Main_Game02 : MonoBehaviour {
         BGImageSet();
         AudioPlayerSet();
         MusicSet();
-        WordReviewTitle.text = GameData.UserLanguage == "CN" ? "本次单字一览" : "本次單字一覽";
+        if (GameData.UserLanguage == "CN")
+        {
+            WordReviewTitle.text = "本次单字一览";
+        }
+        else
+        {
+            WordReviewTitle.text = "本次單字一覽";
+        }
 
         // AnsResultData is static and keeps values from the last round.
         AnsResultData.ResetData();
@@ -119,14 +126,20 @@ public class Main_Game02 : MonoBehaviour {
         yield return new WaitForSeconds(0.2f);
         GameStartShow.SetActive(true);
         yield return new WaitForSeconds(0.6f);
+        Count3.SetActive(true);
+        yield return new WaitForSeconds(0.2f);
+        SE_AudioPlayer.PlayOneShot(SE_Countdown);
+        yield return new WaitForSeconds(0.6f);
 
-        foreach (GameObject Count in new GameObject[] { Count3, Count2, Count1 })
-        {
-            Count.SetActive(true);
-            yield return new WaitForSeconds(0.2f);
-            SE_AudioPlayer.PlayOneShot(SE_Countdown);
-            yield return new WaitForSeconds(0.6f);
-        }
+        Count2.SetActive(true);
+        yield return new WaitForSeconds(0.2f);
+        SE_AudioPlayer.PlayOneShot(SE_Countdown);
+        yield return new WaitForSeconds(0.6f);
+
+        Count1.SetActive(true);
+        yield return new WaitForSeconds(0.2f);
+        SE_AudioPlayer.PlayOneShot(SE_Countdown);
+        yield return new WaitForSeconds(0.6f);
 
         BG_AudioPlayer.Play();
         BlackBoardIN();
@@ -298,9 +311,32 @@ public class Main_Game02 : MonoBehaviour {
     void AudioPlayerSet()
     {
         // A missing key counts as on, because the default value is 1.
-        BG_AudioPlayer.volume = PlayerPrefs.GetInt("setting_BG", 1) == 0 ? 0 : 0.6f;//背景音樂設置
-        SE_AudioPlayer.volume = PlayerPrefs.GetInt("setting_SE", 1) == 0 ? 0 : 1f;//音效設置
-        Voice_AudioPlayer.volume = PlayerPrefs.GetInt("setting_OS", 1) == 0 ? 0 : 1f;//語音設置
+        if (PlayerPrefs.GetInt("setting_BG", 1) == 0)//如果背景音樂沒開
+        {
+            BG_AudioPlayer.volume = 0;
+        }
+        else
+        {
+            BG_AudioPlayer.volume = 0.6f;
+        }//背景音樂設置
+
+        if (PlayerPrefs.GetInt("setting_SE", 1) == 0)//如果音效沒開
+        {
+            SE_AudioPlayer.volume = 0;
+        }
+        else
+        {
+            SE_AudioPlayer.volume = 1f;
+        }//音效設置
+
+        if (PlayerPrefs.GetInt("setting_OS", 1) == 0)//如果語音沒開
+        {
+            Voice_AudioPlayer.volume = 0;
+        }
+        else
+        {
+            Voice_AudioPlayer.volume = 1f;
+        }//語音設置
     }//AudioPlayerSet end
 
     /// <summary>
@@ -310,8 +346,32 @@ public class Main_Game02 : MonoBehaviour {
     {
         switch (GameData.Chapter)
         {
-            case 0: case 1: case 2: case 3: case 4: case 5: case 6:
-                NewBG.sprite = Resources.Load<Sprite>("LoadImage/MapBG/MBG" + GameData.Chapter);
+            case 0:
+                NewBG.sprite = Resources.Load<Sprite>("LoadImage/MapBG/MBG0");
+                QuestionData.LoadData(GameData.Chapter, GameData.Stage);
+                break;
+            case 1:
+                NewBG.sprite = Resources.Load<Sprite>("LoadImage/MapBG/MBG1");
+                QuestionData.LoadData(GameData.Chapter, GameData.Stage);
+                break;
+            case 2:
+                NewBG.sprite = Resources.Load<Sprite>("LoadImage/MapBG/MBG2");
+                QuestionData.LoadData(GameData.Chapter, GameData.Stage);
+                break;
+            case 3:
+                NewBG.sprite = Resources.Load<Sprite>("LoadImage/MapBG/MBG3");
+                QuestionData.LoadData(GameData.Chapter, GameData.Stage);
+                break;
+            case 4:
+                NewBG.sprite = Resources.Load<Sprite>("LoadImage/MapBG/MBG4");
+                QuestionData.LoadData(GameData.Chapter, GameData.Stage);
+                break;
+            case 5:
+                NewBG.sprite = Resources.Load<Sprite>("LoadImage/MapBG/MBG5");
+                QuestionData.LoadData(GameData.Chapter, GameData.Stage);
+                break;
+            case 6:
+                NewBG.sprite = Resources.Load<Sprite>("LoadImage/MapBG/MBG6");
                 QuestionData.LoadData(GameData.Chapter, GameData.Stage);
                 break;
             case 7://自訂單字
