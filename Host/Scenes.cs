@@ -34,9 +34,9 @@ public static class Scenes
             case "Scene_ChanllengeMenu": Engine.AddRoot<Main_ChallengeMenu>(null); break;
             case "Scene_CustomWord":
                 Main_CustomWord words = Engine.AddRoot<Main_CustomWord>(null);
-                foreach (GameObject book in new[] { words.UserBook1Btn, words.UserBook2Btn, words.UserBook3Btn, words.UserBook4Btn }) book.GetComponent<Button>().interactable = false;
-                foreach (Button move in new[] { words.MoveToBookBtn1, words.MoveToBookBtn2, words.MoveToBookBtn3, words.MoveToBookBtn4 }) move.interactable = false;
-                foreach (Button page in new[] { words.Page2Btn, words.Page3Btn, words.Page4Btn, words.Page5Btn }) page.transform.SetParent(words.PageBtnObj.transform, false);
+                foreach (GameObject book in Books(words)) book.GetComponent<Button>().interactable = false;
+                foreach (Button move in Moves(words)) move.interactable = false;
+                foreach (Button page in Pages(words)) page.transform.SetParent(words.PageBtnObj.transform, false);
                 words.PageBtnObj.SetActive(false);
                 break;
             case "Scene_WrongWord": Engine.AddRoot<Main_WrongWord>(null); break;
@@ -79,6 +79,11 @@ public static class Scenes
         return new[] { menu.HouseDixson, null, menu.HouseGept2, menu.HouseGept3, menu.HouseGept4, menu.HouseToeic, menu.HouseToefl };
     }
 
+    /// <summary>The bought word books' buttons, their move buttons and the page buttons 2-5.</summary>
+    static GameObject[] Books(Main_CustomWord words) { return new[] { words.UserBook1Btn, words.UserBook2Btn, words.UserBook3Btn, words.UserBook4Btn }; }
+    static Button[] Moves(Main_CustomWord words) { return new[] { words.MoveToBookBtn1, words.MoveToBookBtn2, words.MoveToBookBtn3, words.MoveToBookBtn4 }; }
+    static Button[] Pages(Main_CustomWord words) { return new[] { words.Page2Btn, words.Page3Btn, words.Page4Btn, words.Page5Btn }; }
+
     /// <summary>True while the button whose On Click calls this method is hidden or switched off, so no player can tap it.</summary>
     public static bool Shut(Component c, string method, string arg)
     {
@@ -90,7 +95,8 @@ public static class Scenes
         if (c is UI_StageBtn stage && method == "OnBtn") button = stage.SButton;
         if (c is Main_Menu menu)
         {
-            if (method == "ShowStage" && GameData.Chapter < Houses(menu).Length) button = Houses(menu)[GameData.Chapter];
+            GameObject[] houses = Houses(menu);
+            if (method == "ShowStage" && GameData.Chapter < houses.Length) button = houses[GameData.Chapter];
             if (method == "tapStartGame") button = menu.startMenu;
             if (method == "TapPageBtnR") button = menu.PageBtnR;
             if (method == "TapPageBtnL") button = menu.PageBtnL;
@@ -98,9 +104,9 @@ public static class Scenes
         }
         if (c is Main_CustomWord words)
         {
-            if (method == "OpenBook" && n >= 3 && n <= 6) button = new[] { words.UserBook1Btn, words.UserBook2Btn, words.UserBook3Btn, words.UserBook4Btn }[n - 3];
-            if (method == "MoveToUserBook" && n >= 1 && n <= 4) button = new[] { words.MoveToBookBtn1, words.MoveToBookBtn2, words.MoveToBookBtn3, words.MoveToBookBtn4 }[n - 1];
-            if (method == "TabPageButton" && n >= 2 && n <= 5) button = new[] { words.Page2Btn, words.Page3Btn, words.Page4Btn, words.Page5Btn }[n - 2];
+            if (method == "OpenBook" && n >= 3 && n <= 6) button = Books(words)[n - 3];
+            if (method == "MoveToUserBook" && n >= 1 && n <= 4) button = Moves(words)[n - 1];
+            if (method == "TabPageButton" && n >= 2 && n <= 5) button = Pages(words)[n - 2];
         }
         if (button == null) return false;
         GameObject g = button as GameObject ?? ((Component)button).gameObject;
