@@ -279,7 +279,8 @@ public class CloudData : MonoBehaviour
 	//===============================================================
 	IEnumerator UploadCloudData()
 	{
-		bool isNewCloudData = false;
+		// 有登入的玩家才把新存檔連結到帳號
+		bool isNewCloudData = ParseUser.CurrentUser != null;
 
 		ParseObject ParseData = new ParseObject("CloudData");// 1.要同步的資料
 		ParseData["DTimes"] = 0;// 2.下載次數
@@ -294,6 +295,27 @@ public class CloudData : MonoBehaviour
 		ParseData["RankID"] = TempData.RankParseID;
 		ParseData["FaceSP"] = TempData.FaceSP;
 		ParseData["MissionsUnlock"] = TempData.MissionUnlock;
+		ParseData["StarM1C0"] = TempData.StarM1C0;
+		ParseData["StarM1C1"] = TempData.StarM1C1;
+		ParseData["StarM1C2"] = TempData.StarM1C2;
+		ParseData["StarM1C3"] = TempData.StarM1C3;
+		ParseData["StarM1C4"] = TempData.StarM1C4;
+		ParseData["StarM1C5"] = TempData.StarM1C5;
+		ParseData["StarM1C6"] = TempData.StarM1C6;
+		ParseData["StarM2C0"] = TempData.StarM2C0;
+		ParseData["StarM2C1"] = TempData.StarM2C1;
+		ParseData["StarM2C2"] = TempData.StarM2C2;
+		ParseData["StarM2C3"] = TempData.StarM2C3;
+		ParseData["StarM2C4"] = TempData.StarM2C4;
+		ParseData["StarM2C5"] = TempData.StarM2C5;
+		ParseData["StarM2C6"] = TempData.StarM2C6;
+		ParseData["StarM3C0"] = TempData.StarM3C0;
+		ParseData["StarM3C1"] = TempData.StarM3C1;
+		ParseData["StarM3C2"] = TempData.StarM3C2;
+		ParseData["StarM3C3"] = TempData.StarM3C3;
+		ParseData["StarM3C4"] = TempData.StarM3C4;
+		ParseData["StarM3C5"] = TempData.StarM3C5;
+		ParseData["StarM3C6"] = TempData.StarM3C6;
 
 		var Task = ParseData.SaveAsync();
 
@@ -308,6 +330,7 @@ public class CloudData : MonoBehaviour
 		else
 		{
 			Debug.Log("上傳CloudDataOK");
+			UserParseObID = ParseData.ObjectId;// 之後下載自己上傳的存檔
 			if(isNewCloudData == true)
 			{
 				ParseUser.CurrentUser["CloudData"] = ParseData;
@@ -335,7 +358,11 @@ public class CloudData : MonoBehaviour
 		while (!Task.IsCompleted)
 			yield return new WaitForSeconds(0.1f);
 		
-		if(Task.Result.Get<int>("DTimes") > 99999)
+		if(Task.IsFaulted || Task.IsCanceled)
+		{
+			print("取得檔案失敗!!");
+		}
+		else if(Task.Result.Get<int>("DTimes") > 99999)
 		{	
 			print("已經被下載過!!，檔案不可用!!");
 		}
@@ -391,6 +418,22 @@ public class CloudData : MonoBehaviour
             StarNo = Tempi + 1;
 
             PlayerPrefs.SetInt("NewMission" + StarNo, System.Convert.ToInt32(tempMissionsList[i]));
+		}
+
+		// 12.Stars，舊存檔沒有星數則略過
+		string[] StarKeys = { "Star_Ch", "Star_Mode2Ch", "Star_Mode4Ch" };
+		for(int m=1; m<=3; m++)
+		{
+			for(int c=0; c<=6; c++)
+			{
+				if(!DownloadParseCloudData.ContainsKey("StarM" + m + "C" + c))
+					continue;
+				IList<object> tempStarList = DownloadParseCloudData.Get<List<object>>("StarM" + m + "C" + c);
+				for(int i=0; i<tempStarList.Count; i++)
+				{
+					PlayerPrefs.SetInt(StarKeys[m-1] + c + "_St" + (i+1), System.Convert.ToInt32(tempStarList[i]));
+				}
+			}
 		}
 
 		PlayerPrefs.Save();

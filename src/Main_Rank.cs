@@ -172,7 +172,7 @@ public class Main_Rank : MonoBehaviour
     {
         print("創建到40");
         CheckCreatTo40 = true;          //註記，不再重複生成
-        for (int i = 20; i < 40; i++)
+        for (int i = 20; i < 40 && i < PageListCount(); i++)
         {
             //建立註冊數量的RankBar物件
             GameObject TempRankItem = Instantiate(RankItemPrefab);
@@ -207,7 +207,7 @@ public class Main_Rank : MonoBehaviour
     {
         print("創建到60");
         CheckCreatTo60 = true;
-        for (int i = 40; i < 60; i++)
+        for (int i = 40; i < 60 && i < PageListCount(); i++)
         {
             //建立註冊數量的RankBar物件
             GameObject TempRankItem = Instantiate(RankItemPrefab);
@@ -241,7 +241,7 @@ public class Main_Rank : MonoBehaviour
     {
         print("創建到80");
         CheckCreatTo80 = true;
-        for (int i = 60; i < 80; i++)
+        for (int i = 60; i < 80 && i < PageListCount(); i++)
         {
             //建立註冊數量的RankBar物件
             GameObject TempRankItem = Instantiate(RankItemPrefab);
@@ -274,7 +274,7 @@ public class Main_Rank : MonoBehaviour
     {
         print("創建到100");
         CheckCreatTo100 = true;
-        for (int i = 80; i < 100; i++)
+        for (int i = 80; i < 100 && i < PageListCount(); i++)
         {
             //建立註冊數量的RankBar物件
             GameObject TempRankItem = Instantiate(RankItemPrefab);
@@ -313,7 +313,7 @@ public class Main_Rank : MonoBehaviour
         if (GameData.ChanllengeToRank == true)
         {
             //建立註冊數量的RankBar物件
-            for (int i = 0; i < 20; i++)
+            for (int i = 0; i < 20 && i < ParseList_Mode4.Count; i++)
             {
                 GameObject TempRankItem = Instantiate(RankItemPrefab);
                 TempRankItem.transform.SetParent(RankContent, false);
@@ -327,10 +327,11 @@ public class Main_Rank : MonoBehaviour
                 RankBarItems.Add(TempRankItem.GetComponent<UI_RankBarItem>());
             }
 
-            //排列前三名底圖換色
-            RankBarItems[0].BG.sprite = BarBGSprite[0];     //金
-            RankBarItems[1].BG.sprite = BarBGSprite[1];     //銀
-            RankBarItems[2].BG.sprite = BarBGSprite[2];     //銅
+            //排列前三名底圖換色 0:金 1:銀 2:銅
+            for (int i = 0; i < 3 && i < RankBarItems.Count; i++)
+            {
+                RankBarItems[i].BG.sprite = BarBGSprite[i];
+            }
             //排列出自己
             if (MyRankMode4 <= 20)
             {
@@ -344,7 +345,7 @@ public class Main_Rank : MonoBehaviour
         else
         {
             //建立註冊數量的RankBar物件
-            for (int i = 0; i < 20; i++)
+            for (int i = 0; i < 20 && i < ParseList_Mode1.Count; i++)
             {
                 GameObject TempRankItem = Instantiate(RankItemPrefab);
                 TempRankItem.transform.SetParent(RankContent, false);
@@ -358,10 +359,11 @@ public class Main_Rank : MonoBehaviour
                 RankBarItems.Add(TempRankItem.GetComponent<UI_RankBarItem>());
             }
 
-            //排列前三名底圖換色
-            RankBarItems[0].BG.sprite = BarBGSprite[0];     //金
-            RankBarItems[1].BG.sprite = BarBGSprite[1];     //銀
-            RankBarItems[2].BG.sprite = BarBGSprite[2];     //銅
+            //排列前三名底圖換色 0:金 1:銀 2:銅
+            for (int i = 0; i < 3 && i < RankBarItems.Count; i++)
+            {
+                RankBarItems[i].BG.sprite = BarBGSprite[i];
+            }
             //排列出自己
             if (MyRankMode1 <= 20)
             {
@@ -436,7 +438,39 @@ public class Main_Rank : MonoBehaviour
                     }
                 }
                 break;
+            //Mode4的情形
+            case 4:
+                if (MyRankMode4 <= 100)
+                {
+                    if (MyRankMode4 == 1)
+                    {
+                        RankBarItems[0].BG.sprite = BarBGSprite[0];
+                    }
+                    else if (MyRankMode4 == 2)
+                    {
+                        RankBarItems[1].BG.sprite = BarBGSprite[1];
+                    }
+                    else if (MyRankMode4 == 3)
+                    {
+                        RankBarItems[2].BG.sprite = BarBGSprite[2];
+                    }
+                    else if (RankBarItems.Count >= MyRankMode4)
+                    {
+                        RankBarItems[MyRankMode4 - 1].BG.sprite = BarBGSprite[3];
+                    }
+                }
+                break;
         }
+    }
+
+    //目前頁面的名次資料數
+    private int PageListCount()
+    {
+        if (NewPage == 4)
+        {
+            return ParseList_Mode4.Count;
+        }
+        return ParseList_Mode1.Count;
     }
 
     //切換頁面時，重新整理頁面
@@ -547,6 +581,12 @@ public class Main_Rank : MonoBehaviour
         while (!saveTask.IsCompleted)
             yield return new WaitForSeconds(0.05f);
 
+        //上傳失敗，等計時器顯示連線異常
+        if (saveTask.IsFaulted || saveTask.IsCanceled)
+        {
+            yield break;
+        }
+
         PlayerPrefs.SetString("ParseID", myObject.ObjectId);     //將ObjectID儲存於PlayerPrefs中
 
         print("註冊完成! ID為:" + myObject.ObjectId);
@@ -581,6 +621,13 @@ public class Main_Rank : MonoBehaviour
         var saveTask = myObject.SaveAsync();
         while (!saveTask.IsCompleted)
             yield return new WaitForSeconds(0.05f);
+
+        //更新失敗(此ID已不在Server)，重新註冊
+        if (saveTask.IsFaulted || saveTask.IsCanceled)
+        {
+            StartCoroutine(NewSignUp());
+            yield break;
+        }
 
         print("更新完成!");
 
@@ -683,7 +730,7 @@ public class Main_Rank : MonoBehaviour
         }
 
         //更新範圍內容的RankItem
-        for (int i = 0; i < Temp; i++)
+        for (int i = 0; i < Temp && i < RankBarItems.Count && i < ParseList_Mode1.Count; i++)
         {
             RankBarItems[i].GetComponent<UI_RankBarItem>().playerFace.sprite = FaceSprite[ParseList_Mode1[i].Get<int>("Face")];
             RankBarItems[i].GetComponent<UI_RankBarItem>().playerName.text = ParseList_Mode1[i].Get<string>("Name");
@@ -786,7 +833,7 @@ public class Main_Rank : MonoBehaviour
         print("a=" + Temp);
 
         //更新範圍內容的RankItem
-        for (int i = 0; i < Temp; i++)
+        for (int i = 0; i < Temp && i < RankBarItems.Count && i < ParseList_Mode4.Count; i++)
         {
             RankBarItems[i].GetComponent<UI_RankBarItem>().playerFace.sprite = FaceSprite[ParseList_Mode4[i].Get<int>("Face")];
             RankBarItems[i].GetComponent<UI_RankBarItem>().playerName.text = ParseList_Mode4[i].Get<string>("Name");

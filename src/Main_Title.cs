@@ -253,8 +253,9 @@ public class Main_Title : MonoBehaviour {
 			}
 		}
 
-		// Can move the title to Standby before InScene finishes its 3.5 s fade-in.
-		if (GameData.InitialLoad) {
+		// Moves only a title still fading in to Standby; a name UI or exit already under way keeps
+		// its wait.
+		if (GameData.InitialLoad && MyProcess == Main_Title.Process.Ready) {
 			MyProcess = Main_Title.Process.Standby;
 		}
 	}
@@ -308,7 +309,10 @@ public class Main_Title : MonoBehaviour {
 		BG_AudioPlayer.Play ();
 		yield return new WaitForSeconds (2.5f);
 
-		MyProcess = Main_Title.Process.Standby;
+		// The version check may have moved to Standby already, and a tap since then to wait.
+		if (MyProcess == Main_Title.Process.Ready) {
+			MyProcess = Main_Title.Process.Standby;
+		}
 	}
 
 	IEnumerator ExitScene(){
@@ -343,8 +347,9 @@ public class Main_Title : MonoBehaviour {
 
 	public void InputTextUpdate(){
 		EnterName = NameInputField.text;
-		// Names shorter than 2 characters keep OK disabled and dimmed to 0.3 brightness.
-		if (EnterName.Length >= 2) {
+		// Names shorter than 2 characters, or no leaderboard consent, keep OK disabled and dimmed
+		// to 0.3 brightness.
+		if (EnterName.Length >= 2 && IAgree) {
 			btn_OK.interactable = true;
 			BtnOKImage.color = new Color (1, 1, 1, 1);// HUD每個位置亮度
 			OKImage.color = new Color (1, 1, 1, 1);// HUD每個位置亮度
@@ -355,8 +360,8 @@ public class Main_Title : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Toggles leaderboard consent; only the OK images are dimmed here, while btn_OK stays
-	/// interactable.
+	/// Toggles leaderboard consent; InputTextUpdate then sets OK from both the consent and the
+	/// name.
 	/// </summary>
 	public void tapCheckButton(){
 		if (IAgree) {
@@ -370,5 +375,6 @@ public class Main_Title : MonoBehaviour {
 			BtnOKImage.color = new Color (1, 1, 1, 1);// HUD每個位置亮度
 			OKImage.color = new Color (1, 1, 1, 1);// HUD每個位置亮度
 		}
+		InputTextUpdate ();
 	}
 }

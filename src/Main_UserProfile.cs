@@ -369,6 +369,7 @@ public class Main_UserProfile : MonoBehaviour {
 		}else{ //已經解鎖該特殊頭像，直接換上
 			Player_SE.PlayOneShot (Resources.Load<AudioClip> ("Sound/SE/E022"));
 			PlayerPrefs.SetInt ("RoleId", FaceBtn.ButtonNum);
+			PlayerPrefs.Save ();
 			print ("按下" + FaceBtn.ButtonNum);
 			SetFaceBoardPos ();
 			UserFace.sprite = Resources.Load<Sprite>("LoadImage/AllFace/Face_"+FaceBtn.ButtonNum);

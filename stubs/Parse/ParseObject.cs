@@ -27,6 +27,8 @@ namespace Parse
             set { fields[key] = value; dirty.Add(key); }
         }
 
+        public bool ContainsKey(string key) { return fields.ContainsKey(key); }
+
         /// <summary>The field converted to T (numbers between numeric types, arrays to a list); a missing key throws KeyNotFoundException.</summary>
         public T Get<T>(string key)
         {
