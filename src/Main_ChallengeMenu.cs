@@ -116,12 +116,12 @@ public class Main_ChallengeMenu : MonoBehaviour
 			//---SoundEffect---
 			Player_SE.PlayOneShot(Resources.Load<AudioClip>("Sound/SE/SE_PressStart"));
 
-			// FirstCha 0 means today's free entry is unused. Marking it 1 spends it before the
-			// scene changes.
+			// FirstCha 0 means today's free entry is unused. Marking it 1 and flushing it spends it
+			// before the fade and the scene load.
 			if(PlayerPrefs.GetInt("FirstCha") == 0){
 				PlayerPrefs.SetInt("FirstCha", 1);
 				GameData.GameMode = 3;
-				SceneManager.LoadScene("Scene_Loading");
+				PlayerPrefs.Save();
 				StartCoroutine(ExitToGame());
 			} else if(PlayerPrefs.GetInt("Money") >= 200){
 				Player_SE.PlayOneShot(Resources.Load<AudioClip>("Sound/SE/spend_coin"));

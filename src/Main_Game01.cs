@@ -178,12 +178,12 @@ public class Main_Game01 : MonoBehaviour {
     }//Update end
 
     /// <summary>
-    /// Leaves one unit on the clock when the app is paused, so the player has little time left on
-    /// return.
+    /// Leaves one unit on the clock when the app is paused during a question with more left, so the
+    /// player has little time left on return.
     /// </summary>
     void OnApplicationPause(bool paused)
     {
-        if (paused)
+        if (paused && MyProcess == Process.Question && NowTime > 1)
         {
             // Resuming therefore drops the question to the low-time range without expiring it yet.
             NowTime = 1;
@@ -273,9 +273,10 @@ public class Main_Game01 : MonoBehaviour {
     {
         if (MyProcess==Process.Question)//如果能回答
         {
-            SE_AudioPlayer.PlayOneShot(SE_OK);
-
             AnswerCheck(Id);
+
+            // Played after AnswerCheck, which stops the low-time warning on the same source.
+            SE_AudioPlayer.PlayOneShot(SE_OK);
             
         }
     }//OnAnswerBtn end

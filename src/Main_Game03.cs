@@ -359,6 +359,7 @@ public class Main_Game03 : MonoBehaviour
         if (ifFromGameOver)
         {
             BG_AudioPlayer.Play();
+            ifFromGameOver = false;
         }
        
         // QuestionResetShow loads the next question, so Continue both resumes after a break and
@@ -450,8 +451,9 @@ public class Main_Game03 : MonoBehaviour
         if (MyProcess == Process.Question)
         {
            
-            SE_AudioPlayer.PlayOneShot(SE_OK);
             AnswerCheck(Id);
+            // Played after AnswerCheck, which stops the low-time warning on the same source.
+            SE_AudioPlayer.PlayOneShot(SE_OK);
         }
     }
 
@@ -648,7 +650,8 @@ public class Main_Game03 : MonoBehaviour
 
     void OnApplicationPause(bool paused)
     {
-        if (paused)
+        // Only a running question is cut short; a question not yet open keeps its full time.
+        if (paused && MyProcess == Process.Question && NowTime > 0.1f)
         {
             // Pausing the app leaves 0.1 seconds, so the question times out as wrong soon after
             // resuming instead of letting the player look up the answer.

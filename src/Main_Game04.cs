@@ -135,7 +135,8 @@ public class Main_Game04 : MonoBehaviour
     /// </summary>
     void OnApplicationPause(bool paused)
     {
-        if (paused)
+        // Only a running question with more than 1 unit left is cut short.
+        if (paused && MyProcess == Process.Question && NowTime > 1)
         {
             // Pausing the app leaves only 1 unit of time, which is about 0.8 real seconds at
             // TimeRate 1.25 once play resumes.
@@ -212,8 +213,9 @@ public class Main_Game04 : MonoBehaviour
     {
         if (MyProcess == Process.Question)
         {
-            SE_AudioPlayer.PlayOneShot(SE_OK);
             AnswerCheck(Id);
+            // Played after AnswerCheck, which stops the low-time warning on the same source.
+            SE_AudioPlayer.PlayOneShot(SE_OK);
         }
     }
     /// <summary>

@@ -33,6 +33,7 @@ public class ChallengeTests : GameTest
     public void FreeEntryOnceADayThenFeeThenNotEnoughCoins()
     {
         Play(("Money", 250), ("FirstCha", 1), ("OldChanllengeDay", 0));
+        Run("wait 0.5");
         Assert.Equal("Scene_Loading", Scene);
         Assert.Equal(3, GameData.GameMode);
         Assert.Equal(250, PlayerPrefs.GetInt("Money"));
