@@ -408,11 +408,11 @@ public class Main_CustomWord : MonoBehaviour {
 				PageBtnObj.SetActive (true);
 				CheckIfPageBtnActive ();
 			}
+			MyProcess = Process.Standby;
+			// Started last, so the wait it sets holds until its message is over.
 			if (WordCount == 0) {
 				StartCoroutine ("NoWordMessage");
 			}
-
-			MyProcess = Process.Standby;
 		}
 	}
 

@@ -275,7 +275,8 @@ public class VocabularyData
         OtherEnglishList.Clear();
         OtherChineseList.Clear();
 
-        string[] WordLine = TextData.Split(new char[] { '\n' });
+        // Empty lines, such as one after a final newline, are dropped before the fields are counted.
+        string[] WordLine = TextData.Split(new char[] { '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
 
         //先把資料攤成流
         List<string> _MyWordData = new List<string>();
@@ -365,7 +366,7 @@ public class VocabularyData
         //錯誤干擾文字
 
 
-        string[] WrongWordLine = WrongTextData.Split(new char[] { '\n' });
+        string[] WrongWordLine = WrongTextData.Split(new char[] { '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
         Debug.Log("WrongWordCount="+ WrongWordLine.Length);
         //先把資料攤成流
         List<string> MyWrongWordData = new List<string>();

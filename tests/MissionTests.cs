@@ -117,4 +117,27 @@ public class MissionTests : GameTest
         Assert.Contains(data.OtherChineseList, w => !two.Contains(w));
         Assert.Contains(data.OtherChineseList, w => !one.Contains(w));
     }
+
+    [Fact]
+    public void MissionFilesEndingInANewlineReadAsWithout()
+    {
+        string dir = Path.Combine(AppContext.BaseDirectory, "Resources", "VocabularyData");
+        var files = new[] { 1, 2, 3 }.ToDictionary(n => Path.Combine(dir, "mission-" + n + ".txt"), n => File.ReadAllText(Path.Combine(dir, "mission-" + n + ".txt")));
+        string[] meanings = Meanings("mission-2").Concat(Meanings("mission-3")).ToArray();
+        try
+        {
+            foreach (var f in files) File.WriteAllText(f.Key, f.Value + "\n");
+            for (int i = 0; i < 5; i++)
+            {
+                VocabularyData data = new VocabularyData();
+                data.LoadData_mission(1);
+                Assert.DoesNotContain("", data.EnglishList);
+                Assert.All(data.OtherChineseList, w => Assert.Contains(w, meanings));
+            }
+        }
+        finally
+        {
+            foreach (var f in files) File.WriteAllText(f.Key, f.Value);
+        }
+    }
 }
