@@ -36,6 +36,7 @@ public class MessageBox : MonoBehaviour {
 	// 顯示訊息在畫面上，會自動關閉
 	public void ShowBox_AutoClose(string _message) {
 		StopAllCoroutines ();
+		HideReward ();
 		message.text = _message;
 		// The box fades in over 0.2 s, stays 0.9 s, then closes by itself.
 		StartCoroutine ( Show(0.9f , true) );
@@ -44,6 +45,7 @@ public class MessageBox : MonoBehaviour {
 	// 顯示訊息在畫面上，會自動關閉，等待數秒
 	public void ShowBox_AutoClose(string _message , float waitTime) {
 		StopAllCoroutines ();
+		HideReward ();
 		message.text = _message;
 		StartCoroutine ( Show(waitTime , true) );
 	}
@@ -51,6 +53,7 @@ public class MessageBox : MonoBehaviour {
 	// 顯示訊息在畫面上，需要點擊關閉
 	public void ShowBox(string _message) {
 		StopAllCoroutines ();
+		HideReward ();
 		message.text = _message;
 		StartCoroutine ( Show(0.2f , false) );
 	}
@@ -58,6 +61,7 @@ public class MessageBox : MonoBehaviour {
 	// 顯示訊息在畫面上，需要點擊關閉
 	public void ShowBox(string _message , float SkipTime) {
 		StopAllCoroutines ();
+		HideReward ();
 		message.text = _message;
 		StartCoroutine ( Show(SkipTime , false) );
 	}
@@ -75,10 +79,19 @@ public class MessageBox : MonoBehaviour {
 	//顯示訊息不關閉
 	public void ShowBox_NotClose(string _message) {
 		StopAllCoroutines ();
+		HideReward ();
 		message.text = _message;
 		StartCoroutine ( Show_NotClose() );
 	}
 
+
+	// 收起被打斷的獎勵訊息：獎章與下移的文字
+	void HideReward() {
+		if (Medle.activeSelf) {
+			Medle.SetActive (false);
+			message.transform.position = TextOriginalPosition;
+		}
+	}
 
 	//=====Event
 

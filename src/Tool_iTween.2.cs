@@ -312,13 +312,14 @@ public class Tool_iTween : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Stops any pending delayed start and every iTween on this object before resetting, so the old
-	/// tweens and the new ones never fight over the same transform. Once the coroutine is running,
-	/// the position and rotation InvokeRepeating loops are not cancelled here.
+	/// Stops any pending delayed start, the position and rotation InvokeRepeating loops and every
+	/// iTween on this object before resetting, so the old tweens and the new ones never fight over
+	/// the same transform.
 	/// </summary>
 	public void _Reset()
 	{
 		StopCoroutine("iTweenSet");
+		CancelInvoke();
 		iTween.Stop(this.gameObject);
 		StartValueSet();
 		StartCoroutine("iTweenSet");

@@ -37,7 +37,10 @@ public class ComponentTests : GameTest
         Assert.True(box.Box.gameObject.activeSelf && box.Medle.activeSelf);
         Assert.Equal("new", box.message.text);
         Assert.Equal(-30, box.message.transform.position.y);
-        Run("tap MessageBox.TapClose", "wait 0.5");
+        Run("tap MessageBox.ShowBox plain", "wait 1");
+        Assert.False(box.Medle.activeSelf);
+        Assert.Equal(0, box.message.transform.position.y);
+        Run("tap MessageBox.ShowRewardBox new", "wait 1", "tap MessageBox.TapClose", "wait 0.5");
         Assert.False(box.Box.gameObject.activeSelf || box.Medle.activeSelf);
         Assert.Equal(0, box.message.transform.position.y);
         Run("tap MessageBox.ShowBox_NotClose stay", "wait 1", "tap MessageBox.TapClose", "wait 1");
@@ -86,6 +89,16 @@ public class ComponentTests : GameTest
         t.gameObject.SetActive(false);
         t.gameObject.SetActive(true);
         Assert.Equal(Vector3.zero.ToString(), t.transform.localPosition.ToString());
+        Run("wait 1");
+        Assert.Equal(4, t.transform.localPosition.x, 3);
+        t.MoveSetMode = new iTweenSetDef { Mode = Style.Addition, Looptype = iTween.LoopType.loop, Value = Vector3.one };
+        t.gameObject.SetActive(false);
+        t.gameObject.SetActive(true);
+        Run("wait 1");
+        Assert.True(t.transform.localPosition.x > 1);
+        t.MoveSetMode = new iTweenSetDef { Mode = Style.To, To = new Vector3(4, 4, 4), Time = 0.8f };
+        t.gameObject.SetActive(false);
+        t.gameObject.SetActive(true);
         Run("wait 1");
         Assert.Equal(4, t.transform.localPosition.x, 3);
     }
