@@ -327,10 +327,15 @@ public class Main_Rank : MonoBehaviour
                 RankBarItems.Add(TempRankItem.GetComponent<UI_RankBarItem>());
             }
 
-            //排列前三名底圖換色 0:金 1:銀 2:銅
-            for (int i = 0; i < 3 && i < RankBarItems.Count; i++)
+            //排列前三名底圖換色
+            RankBarItems[0].BG.sprite = BarBGSprite[0];     //金
+            if (RankBarItems.Count > 1)
             {
-                RankBarItems[i].BG.sprite = BarBGSprite[i];
+                RankBarItems[1].BG.sprite = BarBGSprite[1];     //銀
+            }
+            if (RankBarItems.Count > 2)
+            {
+                RankBarItems[2].BG.sprite = BarBGSprite[2];     //銅
             }
             //排列出自己
             if (MyRankMode4 <= 20)
@@ -359,10 +364,15 @@ public class Main_Rank : MonoBehaviour
                 RankBarItems.Add(TempRankItem.GetComponent<UI_RankBarItem>());
             }
 
-            //排列前三名底圖換色 0:金 1:銀 2:銅
-            for (int i = 0; i < 3 && i < RankBarItems.Count; i++)
+            //排列前三名底圖換色
+            RankBarItems[0].BG.sprite = BarBGSprite[0];     //金
+            if (RankBarItems.Count > 1)
             {
-                RankBarItems[i].BG.sprite = BarBGSprite[i];
+                RankBarItems[1].BG.sprite = BarBGSprite[1];     //銀
+            }
+            if (RankBarItems.Count > 2)
+            {
+                RankBarItems[2].BG.sprite = BarBGSprite[2];     //銅
             }
             //排列出自己
             if (MyRankMode1 <= 20)
