@@ -48,6 +48,16 @@ public abstract class GameTest : IDisposable
 
     protected void Run(params string[] commands) { foreach (string c in commands) Game.Run(c); }
 
+    /// <summary>Runs commands and returns what the game printed (sounds, links, errors).</summary>
+    protected string Printed(params string[] commands)
+    {
+        var w = new StringWriter();
+        TextWriter old = Console.Out;
+        Console.SetOut(w);
+        try { Run(commands); } finally { Console.SetOut(old); }
+        return w.ToString();
+    }
+
     protected static string Shown { get { return Session.Show(); } }
     protected static string Scene { get { return Engine.SceneName; } }
     protected static T Find<T>() where T : Component { return Engine.FindAll<T>().First(); }

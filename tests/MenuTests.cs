@@ -22,16 +22,6 @@ public class MenuTests : GameTest
             Run("tap Main_Menu.tapCourseTo" + (GameData.MapPostion < chapter ? "Right" : "Left"), "wait 1");
     }
 
-    /// <summary>Runs commands and returns what the game printed (sounds, links).</summary>
-    string Printed(params string[] commands)
-    {
-        var w = new StringWriter();
-        TextWriter old = Console.Out;
-        Console.SetOut(w);
-        try { Run(commands); } finally { Console.SetOut(old); }
-        return w.ToString();
-    }
-
     /// <summary>Runs frames until the next scene is loaded.</summary>
     void UntilLoaded()
     {

@@ -27,14 +27,6 @@ public class QuizTests : GameTest
         Run("wait 15");
     }
 
-    string Output(params string[] commands)
-    {
-        var w = new StringWriter(); var o = Console.Out;
-        Console.SetOut(w);
-        try { Run(commands); } finally { Console.SetOut(o); }
-        return w.ToString();
-    }
-
     [Theory]
     [InlineData(1, "Scene_Game01")]
     [InlineData(4, "Scene_Game04")]
@@ -122,8 +114,8 @@ public class QuizTests : GameTest
         GameData.GameMode = 4;
         Start("Scene_Loading", "wait 1");
         string word = Text("Question");
-        Assert.Contains("sound: Sound/Voice/" + word, Output("wait 5"));
-        Assert.Contains("sound: Sound/Voice/" + word, Output("tap Main_Game04.OnPlayVoiceBtn"));
+        Assert.Contains("sound: Sound/Voice/" + word, Printed("wait 5"));
+        Assert.Contains("sound: Sound/Voice/" + word, Printed("tap Main_Game04.OnPlayVoiceBtn"));
         for (int q = 0; q < 10; q++) Answer(true);
         Run("wait 5");
         Assert.Equal(1000, SavedInt("Score_Mode4Ch1_St1"));
@@ -152,7 +144,7 @@ public class QuizTests : GameTest
             new _CustomWordData { EnglishList = words, ChineseList = words, DescriptionList = words }));
         Start("Scene_Game01", "wait 125", "tap UI_ResultPage.ResultNext", "wait 2");
         string word = Engine.FindAll<UI_WordReview>()[2].Word.text;
-        Assert.Contains("sound: Sound/Voice/" + word, Output("tap UI_WordReview#3.OnPlayVoiceBtn"));
+        Assert.Contains("sound: Sound/Voice/" + word, Printed("tap UI_WordReview#3.OnPlayVoiceBtn"));
         Run("tap UI_WordReview#3.OnAddWordBtn");
         if (inBook == 0) Run("tap UI_WordReview#3.OnAddWordBtn");
         Assert.Equal(refusal, Text("message"));
@@ -178,7 +170,7 @@ public class QuizTests : GameTest
     {
         Prefs(("ADSCount", count), ("RemoveADS", removed));
         Start("Scene_Game01", "wait 125", "tap UI_ResultPage.ResultNext");
-        Assert.Equal(shown, Output("wait 2").Contains("ad: video"));
+        Assert.Equal(shown, Printed("wait 2").Contains("ad: video"));
     }
 
     [Fact]
@@ -186,14 +178,14 @@ public class QuizTests : GameTest
     {
         Prefs(("Money", 10));
         Start("Scene_Game01", "wait 125", "tap UI_ResultPage.ResultNext", "wait 2");
-        Assert.Contains("ad: rewardedVideo", Output("tap UI_ResultPage.showRewardADS"));
+        Assert.Contains("ad: rewardedVideo", Printed("tap UI_ResultPage.showRewardADS"));
         Assert.Equal(310, SavedInt("Money"));
         GameObject prompt = Find<UI_ResultPage>().YesNoView;
         Run("tap UI_ResultPage.TapNO");
         Assert.False(prompt.activeSelf);
         Assert.Equal(310, SavedInt("Money"));
         prompt.SetActive(true);
-        Assert.Contains("open url: https://play.google.com/", Output("tap UI_ResultPage.TapYES"));
+        Assert.Contains("open url: https://play.google.com/", Printed("tap UI_ResultPage.TapYES"));
         Assert.Equal(2310, SavedInt("Money"));
         Assert.Equal(1, SavedInt("IfGoReview301"));
         Assert.False(prompt.activeSelf);

@@ -32,12 +32,6 @@ public class WordBookTests : GameTest
 
     static Main_CustomWord Lib { get { return Find<Main_CustomWord>(); } }
 
-    string Printed(params string[] commands)
-    {
-        var o = new StringWriter(); var old = Console.Out; Console.SetOut(o);
-        try { Run(commands); } finally { Console.SetOut(old); }
-        return o.ToString();
-    }
 
     /// <summary>Plays a round as a player who knows the book's words (right) or lets each clock run out; returns the asked words.</summary>
     string[] PlayRound(bool right)
