@@ -243,23 +243,23 @@ public class Main_Menu : MonoBehaviour
 		LanguageSet();
 
 		//stage finish
-		float WholeGEPT1 = CountAllScore.AllStarChap0_M1 + CountAllScore.AllStarChap0_M2 + CountAllScore.AllStarChap0_M3;
-		float WholeGEPT2 =  CountAllScore.AllStarChap1_M1 + CountAllScore.AllStarChap1_M2 + CountAllScore.AllStarChap1_M3;
-		float WholeGEPT3 =  CountAllScore.AllStarChap2_M1 + CountAllScore.AllStarChap2_M2 + CountAllScore.AllStarChap2_M3;
-		float WholeGEPT4 =  CountAllScore.AllStarChap3_M1 + CountAllScore.AllStarChap3_M2 + CountAllScore.AllStarChap3_M3;
-		float WholeTOEIC =  CountAllScore.AllStarChap4_M1 + CountAllScore.AllStarChap4_M2 + CountAllScore.AllStarChap4_M3;
-		float WholeTOEFL =  CountAllScore.AllStarChap5_M1 + CountAllScore.AllStarChap5_M2 + CountAllScore.AllStarChap5_M3;
-		float WholeDixson =  CountAllScore.AllStarChap6_M1 + CountAllScore.AllStarChap6_M2 + CountAllScore.AllStarChap6_M3;
+		float WholeDixson = CountAllScore.AllStarChap0_M1 + CountAllScore.AllStarChap0_M2 + CountAllScore.AllStarChap0_M3;
+		float WholeGEPT1 =  CountAllScore.AllStarChap1_M1 + CountAllScore.AllStarChap1_M2 + CountAllScore.AllStarChap1_M3;
+		float WholeGEPT2 =  CountAllScore.AllStarChap2_M1 + CountAllScore.AllStarChap2_M2 + CountAllScore.AllStarChap2_M3;
+		float WholeGEPT3 =  CountAllScore.AllStarChap3_M1 + CountAllScore.AllStarChap3_M2 + CountAllScore.AllStarChap3_M3;
+		float WholeGEPT4 =  CountAllScore.AllStarChap4_M1 + CountAllScore.AllStarChap4_M2 + CountAllScore.AllStarChap4_M3;
+		float WholeTOEIC =  CountAllScore.AllStarChap5_M1 + CountAllScore.AllStarChap5_M2 + CountAllScore.AllStarChap5_M3;
+		float WholeTOEFL =  CountAllScore.AllStarChap6_M1 + CountAllScore.AllStarChap6_M2 + CountAllScore.AllStarChap6_M3;
 
 		// Chapter 0 is measured against 420 and the others against 900. For example, 210 stars out
 		// of 420 shows "50.0%".
-		FinishNum0.text = "" + ((WholeGEPT1 / 420) * 100).ToString("0.0") + "%";
-		FinishNum1.text = "" + ((WholeGEPT2 / 900) * 100).ToString("0.0") + "%";
-		FinishNum2.text = "" + ((WholeGEPT3 / 900) * 100).ToString("0.0") + "%";
-		FinishNum3.text = "" + ((WholeGEPT4 / 900) * 100).ToString("0.0") + "%";
-		FinishNum4.text = "" + ((WholeTOEIC / 900) * 100).ToString("0.0") + "%";
-		FinishNum5.text = "" + ((WholeTOEFL / 900) * 100).ToString("0.0") + "%";
-		FinishNum6.text = "" + ((WholeDixson / 900) * 100).ToString("0.0") + "%";
+		FinishNum0.text = "" + ((WholeDixson / 420) * 100).ToString("0.0") + "%";
+		FinishNum1.text = "" + ((WholeGEPT1 / 900) * 100).ToString("0.0") + "%";
+		FinishNum2.text = "" + ((WholeGEPT2 / 900) * 100).ToString("0.0") + "%";
+		FinishNum3.text = "" + ((WholeGEPT3 / 900) * 100).ToString("0.0") + "%";
+		FinishNum4.text = "" + ((WholeGEPT4 / 900) * 100).ToString("0.0") + "%";
+		FinishNum5.text = "" + ((WholeTOEIC / 900) * 100).ToString("0.0") + "%";
+		FinishNum6.text = "" + ((WholeTOEFL / 900) * 100).ToString("0.0") + "%";
 	}
 
 	/// <summary>
