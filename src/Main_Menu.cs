@@ -821,7 +821,7 @@ public class Main_Menu : MonoBehaviour
 	{
 		for(int i=1;i<=20;i++){
 			
-			GameObject MyCloneStBtn = Instantiate(StageBtnPrefab) as GameObject;
+			GameObject MyCloneStBtn = Instantiate(StageBtnPrefab);
 			MyCloneStBtn.transform.SetParent(StageBtnContent,false);
 			
 			int CollumNum = (i-1)%5;
@@ -1223,9 +1223,9 @@ public class Main_Menu : MonoBehaviour
 	}
 
 	private IEnumerator PageAni (){
-		iTween.ScaleTo(StageBtnContent.gameObject,(Vector2)new Vector2(1.05f,1.05f), 0.2f);//Flash Scale
+		iTween.ScaleTo(StageBtnContent.gameObject,new Vector2(1.05f,1.05f), 0.2f);//Flash Scale
 		yield return new WaitForSeconds(0.1f);
-		iTween.ScaleTo(StageBtnContent.gameObject,(Vector2)new Vector2(1f,1f), 0.1f);//Flash Scale
+		iTween.ScaleTo(StageBtnContent.gameObject,new Vector2(1f,1f), 0.1f);//Flash Scale
 	}
 
 
