@@ -23,11 +23,11 @@ public class iTweenSetDef
 [Serializable]
 public class iTweenSetScale
 {
+    public bool PingPongOne = false;
+    public bool PingPongOneCompleteColse = false;
     /// <summary>
     /// Looptype defaults to the enum's first member, as no initializer is given.
     /// </summary>
-    public bool PingPongOne = false;
-    public bool PingPongOneCompleteColse = false;
     public iTween.LoopType Looptype;
     public bool UseRatio = true;
     public float Time = 0.5f;
