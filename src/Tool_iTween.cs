@@ -795,13 +795,13 @@ public class Tool_iTween : MonoBehaviour
 			return;
 		}
 		//use ratio
-		Vector3 S03 = new Vector3 (ScaleSetMode.Value.x*OriginalScale.x, 
+		Vector3 ScaledValue = new Vector3 (ScaleSetMode.Value.x*OriginalScale.x, 
 			ScaleSetMode.Value.y*OriginalScale.y, 
 			ScaleSetMode.Value.z*OriginalScale.z);
-		Vector3 S04 = new Vector3 (ScaleSetMode.To.x*OriginalScale.x, 
+		Vector3 ScaledTo = new Vector3 (ScaleSetMode.To.x*OriginalScale.x, 
 			ScaleSetMode.To.y*OriginalScale.y, 
 			ScaleSetMode.To.z*OriginalScale.z);
-		Vector3 S05 = new Vector3 (ScaleSetMode.Form.x*OriginalScale.x, 
+		Vector3 ScaledForm = new Vector3 (ScaleSetMode.Form.x*OriginalScale.x, 
 			ScaleSetMode.Form.y*OriginalScale.y, 
 			ScaleSetMode.Form.z*OriginalScale.z);
 		switch (ScaleSetMode.Mode)
@@ -833,7 +833,7 @@ public class Tool_iTween : MonoBehaviour
 		case Style.To:
 			{
 				iTween.ScaleTo(this.gameObject, iTween.Hash("name" , "Scale",
-					"scale", S04,
+					"scale", ScaledTo,
 					"looptype" , ScaleSetMode.Looptype,
 					"easetype" , ScaleSetMode.EaseType,
 					"time" , ScaleSetMode.Time,
@@ -844,7 +844,7 @@ public class Tool_iTween : MonoBehaviour
 		case Style.Form:
 			{
 				iTween.ScaleFrom(this.gameObject, iTween.Hash("name" , "Scale",
-					"scale", S05,
+					"scale", ScaledForm,
 					"looptype" , ScaleSetMode.Looptype,
 					"easetype" , ScaleSetMode.EaseType,
 					"time" , ScaleSetMode.Time,
@@ -854,9 +854,9 @@ public class Tool_iTween : MonoBehaviour
 			}
 		case Style.FormTo:
 			{
-				Mytransform.localScale = S05;
+				Mytransform.localScale = ScaledForm;
 				iTween.ScaleTo(this.gameObject, iTween.Hash("name" , "Scale",
-					"scale", S04,
+					"scale", ScaledTo,
 					"looptype" , ScaleSetMode.Looptype,
 					"easetype" , ScaleSetMode.EaseType,
 					"time" , ScaleSetMode.Time,
@@ -868,7 +868,7 @@ public class Tool_iTween : MonoBehaviour
 		case Style.SlowShake:
 			{
 				iTween.ShakeScale(this.gameObject, iTween.Hash("name" , "Shake",
-					"amount",S03,
+					"amount",ScaledValue,
 					"looptype" , ScaleSetMode.Looptype,
 					"time" , ScaleSetMode.Time,
 					"oncomplete" , "Scaleoncomplete"
@@ -958,13 +958,13 @@ public class Tool_iTween : MonoBehaviour
 		}
 		//Use Ratio---
 
-		Vector3 S03 = new Vector3 (ScaleSetMode.Value.x*OriginalScale.x, 
+		Vector3 ScaledValue = new Vector3 (ScaleSetMode.Value.x*OriginalScale.x, 
 			ScaleSetMode.Value.y*OriginalScale.y, 
 			ScaleSetMode.Value.z*OriginalScale.z);
-		Vector3 S04 = new Vector3 (To_Scale.x*OriginalScale.x, 
+		Vector3 ScaledTo = new Vector3 (To_Scale.x*OriginalScale.x, 
 			To_Scale.y*OriginalScale.y, 
 			To_Scale.z*OriginalScale.z);
-		Vector3 S05 = new Vector3 (Form_Scale.x*OriginalScale.x, 
+		Vector3 ScaledForm = new Vector3 (Form_Scale.x*OriginalScale.x, 
 			Form_Scale.y*OriginalScale.y, 
 			Form_Scale.z*OriginalScale.z);
 		switch (ScaleMode)
@@ -994,7 +994,7 @@ public class Tool_iTween : MonoBehaviour
 		case Style.To:
 			{
 				iTween.ScaleTo(this.gameObject, iTween.Hash("name" , "Scale",
-					"scale", S04,
+					"scale", ScaledTo,
 					"looptype" , ScaleLooptype,
 					"easetype" , ScaleEaseType,
 					"time" , ScaleTime,
@@ -1005,7 +1005,7 @@ public class Tool_iTween : MonoBehaviour
 		case Style.Form:
 			{
 				iTween.ScaleFrom(this.gameObject, iTween.Hash("name" , "Scale",
-					"scale", S05,
+					"scale", ScaledForm,
 					"looptype" , ScaleLooptype,
 					"easetype" , ScaleEaseType,
 					"time" , ScaleTime,
@@ -1015,9 +1015,9 @@ public class Tool_iTween : MonoBehaviour
 			}
 		case Style.FormTo:
 			{
-				Mytransform.localScale = S05;
+				Mytransform.localScale = ScaledForm;
 				iTween.ScaleTo(this.gameObject, iTween.Hash("name" , "Scale",
-					"scale", S04,
+					"scale", ScaledTo,
 					"looptype" , ScaleLooptype,
 					"easetype" , ScaleEaseType,
 					"time" , ScaleTime,
@@ -1028,7 +1028,7 @@ public class Tool_iTween : MonoBehaviour
 		case Style.Shake:
 			{
 				iTween.ShakeScale(this.gameObject, iTween.Hash("name" , "Shake",
-					"amount", S03,
+					"amount", ScaledValue,
 					"looptype" , ScaleLooptype,
 					"time" , ScaleTime,
 					"oncomplete" , "Scaleoncomplete"
@@ -1054,11 +1054,11 @@ public class Tool_iTween : MonoBehaviour
 		}
 		else
 		{
-			Vector3 S04 = new Vector3 (To_Scale.x*OriginalScale.x, 
+			Vector3 ScaledTo = new Vector3 (To_Scale.x*OriginalScale.x, 
 				To_Scale.y*OriginalScale.y, 
 				To_Scale.z*OriginalScale.z);
 			iTween.ScaleTo(this.gameObject, iTween.Hash("name" , "Scale",
-				"scale", S04,
+				"scale", ScaledTo,
 				"easetype" , ScaleSetMode.EaseType,
 				"time" , ScaleTime
 			));
@@ -1077,11 +1077,11 @@ public class Tool_iTween : MonoBehaviour
 		}
 		else
 		{
-			Vector3 S04 = new Vector3 (To_Scale.x*OriginalScale.x, 
+			Vector3 ScaledTo = new Vector3 (To_Scale.x*OriginalScale.x, 
 				To_Scale.y*OriginalScale.y, 
 				To_Scale.z*OriginalScale.z);
 			iTween.ScaleTo(this.gameObject, iTween.Hash("name" , "Scale",
-				"scale", S04,
+				"scale", ScaledTo,
 				"easetype" , EaseType,
 				"time" , ScaleTime
 			));
