@@ -107,7 +107,7 @@ public class UI_GameStartShow : MonoBehaviour {
 			case 2:
 				ModeIcon.sprite = Resources.Load<Sprite>("LoadImage/Btn_Mode2");
 				break;
-			// Mode 4 uses the third icon. Modes 1 and 2 are set by the review screen.
+			// Mode 4 uses the third icon. Other modes, such as 3, keep the icon already shown.
 			case 4:
 				ModeIcon.sprite = Resources.Load<Sprite>("LoadImage/Btn_Mode3");
 				break;
