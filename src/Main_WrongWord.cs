@@ -157,7 +157,7 @@ public class Main_WrongWord : MonoBehaviour
 		// words row 0 shows index 49 and row 39 shows index 10.
 		for( int a = 0 ;  a < WordCount && ( a < GameData.WordMaxCount && a < 40 )  ; ++a ){
 			//生成Prefab物件
-			GameObject _object = Instantiate(WordObj_Prefab) as GameObject;
+			GameObject _object = Instantiate(WordObj_Prefab);
 			_object.transform.parent = WordLibContent.transform;
 			// Rows are stacked WordObj_High apart starting at -100. Row 2 sits at -100-200*2 =
 			// -500.
