@@ -320,7 +320,7 @@ public class Main_CustomWord : MonoBehaviour {
 				WordObjs [i].gameObject.SetActive (true);
 			}
 		}
-		WordLibContent.sizeDelta = new Vector2 (WordLibContent.sizeDelta.x, 200 * (40 - hideCount) + 300);
+		WordLibContent.sizeDelta = new Vector2 (WordLibContent.sizeDelta.x, WordObj_High * (40 - hideCount) + 300);
 	}
 
 	/// <summary>
@@ -712,26 +712,26 @@ public class Main_CustomWord : MonoBehaviour {
 			BuyBookBtn.GetComponent<RectTransform> ().localPosition = new Vector2 (-20, 100);
 			break;
 		case 1:
-			UserBook1Btn.GetComponent<Image> ().color = new Color (1, 1, 1, 1);
+			UserBook1Btn.GetComponent<Image> ().color = ColorActiveON;
 			UserBook1Btn.GetComponent<Button> ().interactable = true;
 			BuyBookBtn.GetComponent<RectTransform> ().localPosition = new Vector2 (270, 100);
 			UserBook2Btn.SetActive (true);
 			break;
 		case 2:
-			UserBook1Btn.GetComponent<Image> ().color = new Color (1, 1, 1, 1);
+			UserBook1Btn.GetComponent<Image> ().color = ColorActiveON;
 			UserBook1Btn.GetComponent<Button> ().interactable = true;
-			UserBook2Btn.GetComponent<Image> ().color = new Color (1, 1, 1, 1);
+			UserBook2Btn.GetComponent<Image> ().color = ColorActiveON;
 			UserBook2Btn.GetComponent<Button> ().interactable = true;
 			BuyBookBtn.GetComponent<RectTransform> ().localPosition = new Vector2 (-20, -200);
 			UserBook2Btn.SetActive (true);
 			UserBook3Btn.SetActive (true);
 			break;
 		case 3:
-			UserBook1Btn.GetComponent<Image> ().color = new Color (1, 1, 1, 1);
+			UserBook1Btn.GetComponent<Image> ().color = ColorActiveON;
 			UserBook1Btn.GetComponent<Button> ().interactable = true;
-			UserBook2Btn.GetComponent<Image> ().color = new Color (1, 1, 1, 1);
+			UserBook2Btn.GetComponent<Image> ().color = ColorActiveON;
 			UserBook2Btn.GetComponent<Button> ().interactable = true;
-			UserBook3Btn.GetComponent<Image> ().color = new Color (1, 1, 1, 1);
+			UserBook3Btn.GetComponent<Image> ().color = ColorActiveON;
 			UserBook3Btn.GetComponent<Button> ().interactable = true;
 			BuyBookBtn.GetComponent<RectTransform> ().localPosition = new Vector2 (270, -200);
 			UserBook2Btn.SetActive (true);
@@ -739,13 +739,13 @@ public class Main_CustomWord : MonoBehaviour {
 			UserBook4Btn.SetActive (true);
 			break;
 		case 4:
-			UserBook1Btn.GetComponent<Image> ().color = new Color (1, 1, 1, 1);
+			UserBook1Btn.GetComponent<Image> ().color = ColorActiveON;
 			UserBook1Btn.GetComponent<Button> ().interactable = true;
-			UserBook2Btn.GetComponent<Image> ().color = new Color (1, 1, 1, 1);
+			UserBook2Btn.GetComponent<Image> ().color = ColorActiveON;
 			UserBook2Btn.GetComponent<Button> ().interactable = true;
-			UserBook3Btn.GetComponent<Image> ().color = new Color (1, 1, 1, 1);
+			UserBook3Btn.GetComponent<Image> ().color = ColorActiveON;
 			UserBook3Btn.GetComponent<Button> ().interactable = true;
-			UserBook4Btn.GetComponent<Image> ().color = new Color (1, 1, 1, 1);
+			UserBook4Btn.GetComponent<Image> ().color = ColorActiveON;
 			UserBook4Btn.GetComponent<Button> ().interactable = true;
 			UserBook2Btn.SetActive (true);
 			UserBook3Btn.SetActive (true);
