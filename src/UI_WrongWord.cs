@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 public class UI_WrongWord : MonoBehaviour {
-  public delegate void OnBtnEvent(UI_WrongWord CustomWordObj);
+  public delegate void OnBtnEvent(UI_WrongWord WrongWordObj);
   public int Id;
   public Text WrongWord;
   public Text Description;
