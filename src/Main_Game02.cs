@@ -254,7 +254,7 @@ public class Main_Game02 : MonoBehaviour {
         List<char> Letters = RandomTool.RandomArrayContent(new List<char>(SpellWord));
         for (int i = 0; i < Letters.Count; i++)
         {
-            GameObject NewBtn = Instantiate(SpellBtnPrefab) as GameObject;
+            GameObject NewBtn = Instantiate(SpellBtnPrefab);
             NewBtn.transform.SetParent(SpellArea.transform, false);
             // Seven buttons a row, 100 apart.
             NewBtn.transform.localPosition = new Vector3(-300 + 100 * (i % 7), -100 * (i / 7), 0);

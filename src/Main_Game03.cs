@@ -836,11 +836,11 @@ public class Main_Game03 : MonoBehaviour
     void BlackBoardIN() //進場
     {
         // The board slides down to y 480 to show the question and up to y 690 to hide it.
-        iTween.MoveTo(Blackboard, (Vector3)new Vector2(0, 480), 0.2f);
+        iTween.MoveTo(Blackboard, new Vector2(0, 480), 0.2f);
     }
     void BlackBoardOUT() //離出
     {
-        iTween.MoveTo(Blackboard, (Vector3)new Vector2(0, 690), 0.3f);
+        iTween.MoveTo(Blackboard, new Vector2(0, 690), 0.3f);
     }
 
 
