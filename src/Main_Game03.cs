@@ -403,7 +403,7 @@ public class Main_Game03 : MonoBehaviour
         QuestionNum += 1;
 
         //---------------
-        NowTime = 7f;
+        NowTime = MaxTime;
         TimeBarSet();
     }
 

@@ -389,8 +389,8 @@ public class Main_Game04 : MonoBehaviour
             WrongDataId++;
         }
         QuestionProgress++;
-        // The time restarts at 10 to match MaxTime, so the bar starts full.
-        NowTime = 10;
+        // The time restarts at MaxTime, so the bar starts full.
+        NowTime = MaxTime;
         TimeBarSet();
     }
     /// <summary>
