@@ -518,20 +518,20 @@ public class Main_Game03 : MonoBehaviour
             CatDialogText.transform.parent.gameObject.SetActive(false);
             // Cats 1 to 3 are wrong-answer poses and cats 4 to 6 correct-answer poses, so Cats
             // needs at least eight entries.
-            int NowActionMode = Random.Range(1, 4); // control random number in range 1~3 (wrong)
+            int NewCatId = Random.Range(1, 4); // control random number in range 1~3 (wrong)
             Cats[NowCatId].SetActive(false);
-            Cats[NowActionMode].SetActive(true); //random cat
-            NowCatId = NowActionMode;
+            Cats[NewCatId].SetActive(true); //random cat
+            NowCatId = NewCatId;
             CatDialogText.text = CatWrongDialogue[Random.Range(0, CatWrongDialogue.Count)];
             CatDialogText.transform.parent.gameObject.SetActive(true); //cat display
         }
         else
         {
             CatDialogText.transform.parent.gameObject.SetActive(false);
-            int NowActionMode = Random.Range(4, 7);
+            int NewCatId = Random.Range(4, 7);
             Cats[NowCatId].SetActive(false);
-            Cats[NowActionMode].SetActive(true);
-            NowCatId = NowActionMode;
+            Cats[NewCatId].SetActive(true);
+            NowCatId = NewCatId;
             // The grade picks the text: 1 good, 2 great, 3 perfect.
             if (ActionMode == 1)
             {
