@@ -124,7 +124,7 @@ public class UI_ResultPage : MonoBehaviour
         // indexes AnsCorrect in step with EnglishList, so a round is taken to have 10 words.
         for (int i = 0; i < 10; i++)
         {
-            GameObject newObj = Instantiate(WordReviewPrefab) as GameObject;
+            GameObject newObj = Instantiate(WordReviewPrefab);
             newObj.transform.parent = WordReviewContent.transform;
             // Rows are stacked 190 units apart starting at (250, -100). For example, row 3 sits at
             // y = -100 - 570 = -670.
