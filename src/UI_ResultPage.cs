@@ -535,7 +535,7 @@ public class UI_ResultPage : MonoBehaviour
         {
             ResultStageNumber.SetNumber(GameData.Stage);
             // The "?" is replaced with the earned amount by GetMoney. A failed run or a chapter of
-            // 7 or above shows "--" instead.
+            // 7 or above shows "--" instead, which GetMoney still fills in for a passed mission.
             CurrentMoney.text = "?";
         }
         else
