@@ -273,7 +273,7 @@ public class Main_UserProfile : MonoBehaviour {
 		Vector2 BasePos = new Vector2 (-180, 598);
 		//創建已解鎖的頭像按鈕們
 		for(int FaceNum=1;FaceNum<=12;FaceNum++){
-			GameObject tempFace = Instantiate (FaceBtnPrefab) as GameObject;
+			GameObject tempFace = Instantiate (FaceBtnPrefab);
 			tempFace.transform.SetParent (FaceUIScrollContent);
 
 			// The grid is 4 columns at 118 px apart, with rows 140 px apart. For example, FaceNum
@@ -289,7 +289,7 @@ public class Main_UserProfile : MonoBehaviour {
 		}
 		//創建特殊頭像按鈕的們
 		for(int FaceNum=13;FaceNum<=36;FaceNum++){
-			GameObject tempFace = Instantiate (FaceBtnPrefab) as GameObject;
+			GameObject tempFace = Instantiate (FaceBtnPrefab);
 			tempFace.transform.SetParent (FaceUIScrollContent);
 
 			int x = (FaceNum-1) % 4;
