@@ -414,10 +414,7 @@ public class CloudData : MonoBehaviour
 		IList<object> tempMissionsList = DownloadParseCloudData.Get<List<object>>("MissionsUnlock");
 		for(int i=0; i<100; i++)
 		{
-            int StarNo, Tempi = i;
-            StarNo = Tempi + 1;
-
-            PlayerPrefs.SetInt("NewMission" + StarNo, System.Convert.ToInt32(tempMissionsList[i]));
+			PlayerPrefs.SetInt("NewMission" + (i+1), System.Convert.ToInt32(tempMissionsList[i]));
 		}
 
 		// 12.Stars，舊存檔沒有星數則略過
