@@ -440,7 +440,7 @@ public class Main_UserProfile : MonoBehaviour {
 			return;
 		Player_SE.PlayOneShot (Resources.Load<AudioClip> ("Sound/SE/SE_Jump"));
 		EnterNameView.SetActive (true);
-		InputNameField.SetActive (true);;
+		InputNameField.SetActive (true);
 		// While a rename is open, the avatar tabs and Escape are ignored because MyProcess is no
 		// longer Standby.
 		MyProcess = Process.ChangeName;
