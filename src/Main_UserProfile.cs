@@ -422,8 +422,8 @@ public class Main_UserProfile : MonoBehaviour {
 	}
 
 	public void CloseChangeFace(){
-		// Every tap handler checks for Standby. MyProcess starts as Ready (the enum default), so
-		// input is ignored until InScene finishes the fade-in.
+		// Most tap handlers check for Standby. MyProcess starts as Ready (the enum default), so
+		// their input is ignored until InScene finishes the fade-in.
 		if (MyProcess != Process.Standby)
 			return;
 		// The wait value blocks other handlers while the view closes, and Standby is restored at
