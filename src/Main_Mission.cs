@@ -71,7 +71,7 @@ public class Main_Mission : MonoBehaviour{
 		// The 20 buttons are created once and reused for every page; only their mission numbers
 		// change.
 		for (int i = 1; i <=20; i++) {
-			GameObject Btn = (GameObject)Instantiate(BtnPrefab);
+			GameObject Btn = Instantiate(BtnPrefab);
 			Btn.transform.SetParent(ScrollContent);
 			int TotalRow=4;
 			int CurColumn=(i-1)%TotalRow;
