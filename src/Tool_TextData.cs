@@ -16,8 +16,7 @@ public class Tool_TextData
         {
             // Records the full path only when a read succeeds, so it keeps the last loaded file.
             TestAppDataSavePath = Application.persistentDataPath + "/" + FilePath;
-            string textfile = File.ReadAllText((Application.persistentDataPath + "/" + FilePath), Encoding.UTF8);
-            return textfile;
+            return File.ReadAllText((Application.persistentDataPath + "/" + FilePath), Encoding.UTF8);
         }
         else
         {
@@ -58,8 +57,7 @@ public class Tool_TextData
     {
         if (File.Exists(Application.persistentDataPath + "/" + FilePath))
         {
-            string[] textfile = File.ReadAllLines((Application.persistentDataPath + "/" + FilePath), Encoding.UTF8);
-            return textfile;
+            return File.ReadAllLines((Application.persistentDataPath + "/" + FilePath), Encoding.UTF8);
         }
         else
         {

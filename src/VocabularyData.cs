@@ -241,11 +241,8 @@ public class VocabularyData
 
             SelectChapterData2 = SelectChapterData2 + ((stage - 1) / 3) * 3; 
 
-            TextAsset myData1 = (TextAsset)Resources.Load("VocabularyData/mission-" + SelectChapterData, typeof(TextAsset));
-            TextAsset myData2 = (TextAsset)Resources.Load("VocabularyData/mission-" + SelectChapterData2, typeof(TextAsset));
-
-            WrongWordData = myData1; 
-            WrongWordData2 = myData2;
+            WrongWordData = (TextAsset)Resources.Load("VocabularyData/mission-" + SelectChapterData, typeof(TextAsset));
+            WrongWordData2 = (TextAsset)Resources.Load("VocabularyData/mission-" + SelectChapterData2, typeof(TextAsset));
             // The newline joins the two files so the last line of one is not merged with the first
             // of the next.
             Data2 = WrongWordData.text + "\n" + WrongWordData2.text;
