@@ -73,9 +73,9 @@ public class Main_Mission : MonoBehaviour{
 		for (int i = 1; i <=20; i++) {
 			GameObject Btn = Instantiate(BtnPrefab);
 			Btn.transform.SetParent(ScrollContent);
-			int TotalRow=4;
-			int CurColumn=(i-1)%TotalRow;
-			int CurRow=(i-1)/TotalRow;
+			int TotalColumn=4;
+			int CurColumn=(i-1)%TotalColumn;
+			int CurRow=(i-1)/TotalColumn;
 			// Four columns 135 apart and five rows 170 apart, so button 6 sits in column 1, row 1,
 			// at (-65, 190).
 			Btn.transform.localPosition =new Vector3(StartPos.x+CurColumn*135,StartPos.y+CurRow*-170,0);
