@@ -37,14 +37,14 @@ public class VocabularyData
         OtherEnglishList.Clear();
         OtherChineseList.Clear();
 
-        // Each line of a data file is tab-separated: word, English-mode meaning, English-mode
-        // example, CN meaning, CN example.
+        // Each line of a data file is tab-separated: word, TW meaning, TW description, CN meaning,
+        // CN description.
         TextAsset myData = (TextAsset)Resources.Load("VocabularyData/chapter" + Level + "-" + SubLevel , typeof(TextAsset));
 
         string Data = myData.text;
         string[] WordLine = Data.Split(new char[] { '\n' });
-        // Assumes the file has at least 90 lines, since indices 0-89 of the random order are used:
-        // 20 answers, then 70 distractors, with no line used twice.
+        // Assumes the file has 200 lines, since the random order covers lines 0-199; its first 90
+        // are used: 20 answers, then 70 distractors, with no line used twice.
         int[] DifferentWords = RandomTool.RandomNumber(200);
         //正確答案載入隨機選擇20個單字
         for (int i = 0; i < 20; i++)
@@ -298,8 +298,8 @@ public class VocabularyData
         //先全部先存起來
         for (int i = 0; i < _MyWordData.Count; i++)
         {
-            // Field position mod 5 gives the column: 0 word, 1 and 2 English-mode meaning and
-            // example, 3 and 4 CN meaning and example.
+            // Field position mod 5 gives the column: 0 word, 1 and 2 TW meaning and description,
+            // 3 and 4 CN meaning and description.
             switch (i % 5)
             {
                 case 0:
